@@ -1,0 +1,116 @@
+using RocketLauncher.Utils.Util;
+using System;
+using System.Text;
+using System.IO;
+
+namespace RocketLauncher.Utils.Module
+{
+    public class ModuleUtil
+    {
+        public int checkModuleCRC(string fileName, string crc, bool isModule)
+        {
+            CRCTool tool = new CRCTool();
+            tool.Init(CRCTool.CRCCode.CRC32);
+
+            StringBuilder sb = new StringBuilder();
+
+            bool calcCRC = isModule || (crc == null) || (crc.Trim().Length == 0);
+            bool addIdFromModuleHeader = true;
+            string modId = "";
+            string modCrc = "";
+
+            if(!calcCRC)
+                modCrc = crc;
+            
+            bool startAppend = false;
+
+            if (!File.Exists(fileName))
+                return -1;
+
+            string[] lines = File.ReadAllLines(fileName);
+
+            foreach (string line in lines)
+            {
+                string lineTrim = line.Trim();
+                
+                if(!startAppend && !String.IsNullOrEmpty(lineTrim)) 
+                {
+                    if(calcCRC && lineTrim.ToUpper().StartsWith("MCRC"))
+                    {
+                        int sep = lineTrim.IndexOf(":=");
+
+                        if (sep > 0)
+                        {
+                            string leftSide = lineTrim.Substring(0, sep).Trim();
+                            string rightSide = lineTrim.Substring(sep + 2).Trim();
+
+                            if (rightSide.Length > 0 && rightSide.StartsWith("\"") && rightSide.EndsWith("\""))
+                            {
+                                modCrc = rightSide.Replace("\"", "");
+                            }
+                        }
+                    }
+                    else if(isModule && lineTrim.ToUpper().StartsWith("MID"))
+                    {
+                        int sep = lineTrim.IndexOf(":=");
+
+                        if (sep > 0)
+                        {
+                            string leftSide = lineTrim.Substring(0, sep).Trim();
+                            string rightSide = lineTrim.Substring(sep + 2).Trim();
+
+                            if (rightSide.Length > 0 && rightSide.StartsWith("\"") && rightSide.EndsWith("\""))
+                            {
+                                modId = rightSide.Replace("\"", "");
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if(isModule && (lineTrim.ToUpper().StartsWith("STARTMODULE()") || lineTrim.ToUpper().StartsWith("STARTMODULE%ZZ%()")))
+                        {
+                            startAppend = true;
+                            continue;
+                        }
+                        if (!isModule && modCrc.Length > 0)
+                        {
+                            sb.AppendLine(lineTrim);
+                            startAppend = true;
+                        }
+                    }
+                }
+                else if (!String.IsNullOrEmpty(lineTrim) && lineTrim.Length > 0)
+                {
+                    sb.AppendLine(lineTrim);
+                }
+            }
+
+            if (isModule)
+            {
+                if (addIdFromModuleHeader)
+                {
+                    sb.AppendLine("mId := \"" + modId + "\"");
+                }
+            }
+
+            String calcModCrc = "00000000";
+            String textToCheck = sb.ToString();
+
+            if (textToCheck.Length > 0)
+            {
+                UTF8Encoding encoding = new UTF8Encoding();
+                Byte[] utf8_bytes = encoding.GetBytes(textToCheck);
+                ulong crcNum = tool.crctablefast(utf8_bytes);
+                calcModCrc = crcNum.ToString("X0").ToUpper();
+            }
+
+            if (modCrc.Length == 0)
+            {
+                return 2;
+            }
+
+            return (calcModCrc.CompareTo(modCrc.ToUpper()) == 0) ? 1 : 0;
+
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RocketLauncher.Utils.TextToSpeech
+{
+    public class TextToSpeechUtil
+    {
+     
+    }
+}
