@@ -485,31 +485,6 @@ namespace RocketLauncher.UI.Forms
             }
         }
 
-        /// <summary>
-        /// Walks the visual tree depth-first and yields each match before its own descendants.
-        /// depObj itself is never yielded, a null root yields nothing, and the walk is lazy, so the
-        /// tree is read as the caller enumerates.
-        /// </summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject depObj) where T : DependencyObject
-        {
-            if (depObj != null)
-            {
-
-                for (int i = 0; i < VisualTreeHelper.GetChildrenCount(depObj); i++)
-                {
-                    DependencyObject child = VisualTreeHelper.GetChild(depObj, i);
-                    if (child != null && child is T)
-                    {
-                        yield return (T)child;
-                    }
-
-                    foreach (T childOfChild in FindVisualChildren<T>(child)) {
-                        yield return childOfChild;
-                    }
-                }
-            }
-        }
-        
         private void setupPopups(object sender, RoutedEventArgs e)
         {
             setPopupVisibility(false);

@@ -69,23 +69,23 @@ namespace RocketLauncher.UI.Forms
         /// read it is not picked up unless a notification is raised by hand, as is done for the
         /// global ini data below.
         /// </summary>
-        public ObservableCollection<GameSystem> systems_list { get { return hk; } set { hk = value; } }
+        public ObservableCollection<GameSystem> systems_list { get { return systemsDB; } set { systemsDB = value; } }
         /// <summary>
         /// This is static, so it is shared by every window and by code that has no instance. The
         /// constructor overwrites it.
         /// </summary>
-        public static RocketLauncherUIIni RLUIini { get { return hl; } set { hl = value; } }
-        public static FrontendIni frontendsini { get { return hm; } set { hm = value; } }
-        public EmulatorIni emulatorini { get { return hn; } set { hn = value; } }
-        public GameIni gameini { get { return ho; } set { ho = value; } }
-        public RocketLauncherIni RLini { get { return hp; } set { hp = value; } }
-        public static GeneralRocketLauncherIni generalRLini { get { return hq; } set { hq = value; } }
-        public PauseIni Pauseini { get { return hr; } set { hr = value; } }
-        public BezelIni bezelini { get { return hs; } set { hs = value; } }
-        public PluginsIni pluginsini { get { return ht; } set { ht = value; } }
-        public AuditResult auditResult { get { return hu; } set { hu = value; } }
-        public ObservableCollection<Util.ComboBoxItemString> gameaudit_filter_options { get { return hv; } set { hv = value; } }
-        public GameXmlList gameList { get { return hw; } private set { hw = value; } }
+        public static RocketLauncherUIIni RLUIini { get { return RLUIINI; } set { RLUIINI = value; } }
+        public static FrontendIni frontendsini { get { return FRONTENDINI; } set { FRONTENDINI = value; } }
+        public EmulatorIni emulatorini { get { return EMULATORSINI; } set { EMULATORSINI = value; } }
+        public GameIni gameini { get { return GAMESINI; } set { GAMESINI = value; } }
+        public RocketLauncherIni RLini { get { return RLINI; } set { RLINI = value; } }
+        public static GeneralRocketLauncherIni generalRLini { get { return GeneralRLINI; } set { GeneralRLINI = value; } }
+        public PauseIni Pauseini { get { return PAUSEINI; } set { PAUSEINI = value; } }
+        public BezelIni bezelini { get { return BEZELINI; } set { BEZELINI = value; } }
+        public PluginsIni pluginsini { get { return PLUGINSINI; } set { PLUGINSINI = value; } }
+        public AuditResult auditResult { get { return LastActiveAudit; } set { LastActiveAudit = value; } }
+        public ObservableCollection<Util.ComboBoxItemString> gameaudit_filter_options { get { return AlphaListValues; } set { AlphaListValues = value; } }
+        public GameXmlList gameList { get { return lastloaded_gameslist; } private set { lastloaded_gameslist = value; } }
 
         /// <summary>
         /// These counts are queried from the current database plugin on every read, and no change
@@ -285,9 +285,9 @@ namespace RocketLauncher.UI.Forms
             get { return !isGlobalSystem; }
         }
 
-        public Util.FadeAnimations fadeAnimations { get { return hx; } set { hx = value; } }
+        public Util.FadeAnimations fadeAnimations { get { return _fadeAnimations; } set { _fadeAnimations = value; } }
 
-        private string previousSystem { get { return hy; } set { hy = value; } }
+        private string previousSystem { get { return lastSelectedSystem; } set { lastSelectedSystem = value; } }
         public string previousSystemButtonTooltip
         {
             get { return _previousSystemButtonTooltip; }
@@ -335,20 +335,20 @@ namespace RocketLauncher.UI.Forms
         }
         #endregion
 
-        public ObservableCollection<SystemXml> systems_audit_list { get { return hz; } private set { hz = value; } }
-        public string frontendFolder { get { return ia; } private set { ia = value; } }
+        public ObservableCollection<SystemXml> systems_audit_list { get { return SystemList; } private set { SystemList = value; } }
+        public string frontendFolder { get { return lastSelectedEmulator; } private set { lastSelectedEmulator = value; } }
 
-        public static string global_keymapper { get { return ib; } set { ib = value; } }
+        public static string global_keymapper { get { return rluiIniPath; } set { rluiIniPath = value; } }
 
         #region INpuntBlocker Options
 
-        public string xpadder_minimize_original { get { return ic; } set { ic = value; } }
-        public string joytokey_minimize_original { get { return ie; } set { ie = value; } }
+        public string xpadder_minimize_original { get { return rluiPathValue; } set { rluiPathValue = value; } }
+        public string joytokey_minimize_original { get { return rocketLauncherDirectory; } set { rocketLauncherDirectory = value; } }
 
         #endregion
-        public ObservableCollection<Util.ComboBoxItemString> connected_joysticks { get { return ig; } private set { ig = value; } }
+        public ObservableCollection<Util.ComboBoxItemString> connected_joysticks { get { return _lstData; } private set { _lstData = value; } }
 
-        public static RoutedCommand LaunchGameCommand { get { return ih; } private set { ih = value; } } 
+        public static RoutedCommand LaunchGameCommand { get { return rlCommand; } private set { rlCommand = value; } } 
 
         private System.Windows.Controls.ToolTip gameSearchTooltip = new System.Windows.Controls.ToolTip();
 
@@ -399,9 +399,9 @@ namespace RocketLauncher.UI.Forms
             }
 	    }
 
-        public Ini.HashedIniData rlglobalini { get { return ii; } private set { ii = value; } }
-        public Ini.HashedIniData bezelglobalini { get { return ij; } private set { ij = value; } }
-        public Ini.HashedIniData pauseglobalini { get { return ik; } private set { ik = value; } }
+        public Ini.HashedIniData rlglobalini { get { return emulatorsIniHash; } private set { emulatorsIniHash = value; } }
+        public Ini.HashedIniData bezelglobalini { get { return gamesIniHash; } private set { gamesIniHash = value; } }
+        public Ini.HashedIniData pauseglobalini { get { return rocketLauncherIniHash; } private set { rocketLauncherIniHash = value; } }
 
         public bool isWebServiceRunning
         {
