@@ -8,8 +8,6 @@ namespace RocketLauncher.UI.Ini
 {
     public partial class PauseIni : INotifyPropertyChanged
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>
         /// Resets every option of the controller, moves list, manuals and guides submenus. These
         /// are the same four sections that loadAppearance5Options copies. On a global system each
@@ -710,17 +708,6 @@ namespace RocketLauncher.UI.Ini
                     }
 
                 }
-            }
-        }
-
-        /// <summary>
-        /// With no subscribers nothing is raised.
-        /// </summary>
-        private void NotifyPropertyChanged(string propertyName)
-        {
-            if (PropertyChanged != null)
-            {
-                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }

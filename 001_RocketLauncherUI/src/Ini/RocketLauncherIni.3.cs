@@ -17,200 +17,200 @@ namespace RocketLauncher.UI.Ini
         {
             // This list holds plain strings, while every other option list holds
             // Util.ComboBoxItemString entries.
-            get { return mc; }
-            private set { mc = value; }
+            get { return stringList; }
+            private set { stringList = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> keymapper_options
         {
-            get { return md; }
-            private set { md = value; }
+            get { return comboList01; }
+            private set { comboList01 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> keymapper_ahk_method_options
         {
-            get { return mf; }
-            private set { mf = value; }
+            get { return comboList02; }
+            private set { comboList02 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layer37ztype_options
         {
-            get { return mg; }
-            private set { mg = value; }
+            get { return comboList03; }
+            private set { comboList03 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> font_options
         {
-            get { return mh; }
-            private set { mh = value; }
+            get { return comboList04; }
+            private set { comboList04 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> mg_exiteffect_options
         {
-            get { return mi; }
-            private set { mi = value; }
+            get { return comboList05; }
+            private set { comboList05 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> mg_selectedeffect_options
         {
-            get { return mj; }
-            private set { mj = value; }
+            get { return comboList06; }
+            private set { comboList06 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layer1alignment_options
         {
-            get { return mk; }
-            private set { mk = value; }
+            get { return comboList07; }
+            private set { comboList07 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layer2alignment_options
         {
-            get { return ml; }
-            private set { ml = value; }
+            get { return comboList08; }
+            private set { comboList08 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layer3alignment_options
         {
-            get { return mm; }
-            private set { mm = value; }
+            get { return comboList09; }
+            private set { comboList09 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layer3staticalignment_options
         {
-            get { return mn; }
-            private set { mn = value; }
+            get { return comboList10; }
+            private set { comboList10 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layer4position_options
         {
-            get { return mo; }
-            private set { mo = value; }
+            get { return comboList11; }
+            private set { comboList11 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> layerinterpolation_options
         {
-            get { return mp; }
-            private set { mp = value; }
+            get { return comboList12; }
+            private set { comboList12 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> faderomtextplacement_options
         {
-            get { return mq; }
-            private set { mq = value; }
+            get { return comboList13; }
+            private set { comboList13 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> faderominfo_options
         {
-            get { return mr; }
-            private set { mr = value; }
+            get { return comboList14; }
+            private set { comboList14 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> fadestatsinfo_options
         {
-            get { return ms; }
-            private set { ms = value; }
+            get { return comboList15; }
+            private set { comboList15 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> rommapping_defaultmenu_options
         {
-            get { return mt; }
-            private set { mt = value; }
+            get { return comboList16; }
+            private set { comboList16 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> restore_fe_on_exit_options
         {
-            get { return mu; }
-            private set { mu = value; }
+            get { return comboList17; }
+            private set { comboList17 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> hidecursor_options
         {
-            get { return mv; }
-            private set { mv = value; }
+            get { return comboList18; }
+            private set { comboList18 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> hidetaskbar_options
         {
-            get { return mw; }
-            private set { mw = value; }
+            get { return comboList19; }
+            private set { comboList19 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> fadeBar_options
         {
-            get { return mx; }
-            private set { mx = value; }
+            get { return comboList20; }
+            private set { comboList20 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> fadebar_window_options
         {
-            get { return my; }
-            private set { my = value; }
+            get { return comboList21; }
+            private set { comboList21 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> fade7z_progressmode_options
         {
-            get { return mz; }
-            private set { mz = value; }
+            get { return comboList22; }
+            private set { comboList22 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> launchlock_options
         {
-            get { return na; }
-            private set { na = value; }
+            get { return comboList23; }
+            private set { comboList23 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> screenrotationangle_options
         {
-            get { return nb; }
-            private set { nb = value; }
+            get { return comboList24; }
+            private set { comboList24 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> moderotationangle_options
         {
-            get { return nc; }
-            private set { nc = value; }
+            get { return comboList25; }
+            private set { comboList25 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> fadeextractiontime_options
         {
-            get { return nd; }
-            private set { nd = value; }
+            get { return comboList26; }
+            private set { comboList26 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> servostikenabled_options
         {
-            get { return ne; }
-            private set { ne = value; }
+            get { return comboList27; }
+            private set { comboList27 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> servostikexitmode_options
         {
-            get { return nf; }
-            private set { nf = value; }
+            get { return comboList28; }
+            private set { comboList28 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> ledblinkyenabled_options
         {
-            get { return ng; }
-            private set { ng = value; }
+            get { return comboList29; }
+            private set { comboList29 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> keyboardencoder_options
         {
-            get { return nh; }
-            private set { nh = value; }
+            get { return comboList30; }
+            private set { comboList30 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> shadernames_options
         {
-            get { return nj; }
-            private set { nj = value; }
+            get { return comboList31; }
+            private set { comboList31 = value; }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<Util.ComboBoxItemString> skipchecks_options
         {
-            get { return nk; }
-            private set { nk = value; }
+            get { return comboList32; }
+            private set { comboList32 = value; }
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.ServiceProcess;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
-using Arcade.UI.Ini;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Util;
 

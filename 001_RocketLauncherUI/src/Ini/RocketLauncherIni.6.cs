@@ -1,5 +1,4 @@
 using System;
-using RocketLauncher.UI.Options;
 using System.ComponentModel;
 using RocketLauncher.UI.Util;
 
