@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using RocketLauncher.UI.Entity;
 using RocketLauncher.UI.Util;
 namespace RocketLauncher.UI.Database {
@@ -38,6 +39,15 @@ namespace RocketLauncher.UI.Database {
     /// Checks if a corresponding system database exists
     /// </summary>
     bool checkIfSystemDatabaseExists(String system);
+    /// <summary>
+    /// Loads the names of all systems of the main frontend database
+    /// </summary>
+    List<String> loadSystems();
+    /// <summary>
+    /// Loads the games of a system database. loaded tells the caller whether the returned list
+    /// must replace the one it holds
+    /// </summary>
+    ObservableCollection<GameXml> loadGames(String system, out bool loaded);
     #endregion
     #region EXE and Backdrop
     /// <summary>
