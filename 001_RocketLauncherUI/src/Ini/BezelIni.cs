@@ -11,6 +11,8 @@ using RocketLauncher.UI.Forms;
 
 namespace RocketLauncher.UI.Ini
 {
+    using Resources = RocketLauncher.Properties.Resources;
+
     /// <summary>
     /// Settings for bezels and instruction cards of one system, or of the global system, backed by
     /// an INI file. Each property mirrors one key, and setting it writes the key at once.

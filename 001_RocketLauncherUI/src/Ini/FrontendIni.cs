@@ -13,6 +13,8 @@ using log4net;
 
 namespace RocketLauncher.UI.Ini
 {
+    using Resources = RocketLauncher.Properties.Resources;
+
     /// <summary>
     /// Keeps the frontend list from Settings\Frontends.ini in step with the file. Every section
     /// except Settings is a frontend, and Settings holds Default_Frontend.

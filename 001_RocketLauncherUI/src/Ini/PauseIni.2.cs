@@ -1,5 +1,4 @@
 using RocketLauncher.UI.Ini;
-using System.Data.SQLite;
 using System.Windows;
 using System.Xml.Serialization;
 using System.Xml.XPath;

@@ -4,6 +4,8 @@ using RocketLauncher.Properties;
 
 namespace RocketLauncher.UI.Ini
 {
+    using Resources = RocketLauncher.Properties.Resources;
+
     public partial class PauseIni : INotifyPropertyChanged
     {
         /// <summary>

@@ -4,6 +4,8 @@ using RocketLauncher.UI.Util;
 
 namespace RocketLauncher.UI.Ini
 {
+    using Resources = RocketLauncher.Properties.Resources;
+
     public partial class RocketLauncherIni : INotifyPropertyChanged
     {
         /// <summary>
