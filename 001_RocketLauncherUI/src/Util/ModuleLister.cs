@@ -11,6 +11,8 @@ using System.Collections.ObjectModel;
 using RocketLauncher.UI.Ini;
 using System.Linq;
 using System.Reflection;
+using RocketLauncher.Utils.Module;
+using RocketLauncher.Utils.Util;
 
 namespace RocketLauncher.UI.Util
 {
