@@ -293,7 +293,7 @@ namespace RocketLauncher.UI.Ini
         }
 
         /// <summary>
-        /// This is a flag in General Options. The Guides Menu Options section further down holds
+        /// This is a flag in General Options. The SubMenu Guides Appearance Options section holds
         /// only layout values.
         /// </summary>
         private string _guidesmenu_enabled = "";
@@ -332,8 +332,8 @@ namespace RocketLauncher.UI.Ini
         }
 
         /// <summary>
-        /// This is a menu flag only. The sound menu layout keys are written to Background Music
-        /// Player Options.
+        /// This is a menu flag only. The sound menu layout keys are written to SubMenu Sound
+        /// Control Appearance Options.
         /// </summary>
         private string _soundmenu_enabled = "";
         public string soundmenu_enabled
@@ -371,7 +371,7 @@ namespace RocketLauncher.UI.Ini
         }
 
         /// <summary>
-        /// The statistics layout values go to Statistics Menu Options, not here.
+        /// The statistics layout values go to SubMenu Statistics Appearance Options, not here.
         /// </summary>
         private string _statisticsmenu_enabled = "";
         public string statisticsmenu_enabled
@@ -410,7 +410,7 @@ namespace RocketLauncher.UI.Ini
         }
 
         /// <summary>
-        /// The history layout keys live under History Menu Options.
+        /// The history layout keys live under SubMenu History Appearance Options.
         /// </summary>
         private string _historymenu_enabled = "";
         public string historymenu_enabled
@@ -449,8 +449,8 @@ namespace RocketLauncher.UI.Ini
         }
 
         /// <summary>
-        /// The settings layout uses two other sections, Settings Menu Options and Settings
-        /// Appearance Options.
+        /// The settings layout uses two other sections, SubMenu Settings Appearance Options and
+        /// SubMenu Appearance Options.
         /// </summary>
         private string _settingsmenu_enabled = "";
         public string settingsmenu_enabled
@@ -1006,7 +1006,7 @@ namespace RocketLauncher.UI.Ini
         private string _mousecontroloverlaytransp = "";
 
         /// <summary>
-        /// The key is MainMenuBar_Vertical_Offset, which differs from the MainBar_ prefix used
+        /// The key is Bar_Vertical_Offset, without the Main_Bar_ prefix of the keys
         /// above.
         /// </summary>
         private string _mainmenubarverticaloffset = "";
@@ -1015,11 +1015,11 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Background Music Player Options
+        #region SubMenu Sound Control Appearance Options
 
         /// <summary>
-        /// Background Music Player Options starts here. The sound menu keys further down are
-        /// written to this same section.
+        /// SubMenu Sound Control Appearance Options starts here. The sound menu keys further down
+        /// are written to this same section.
         /// </summary>
         private string _enablemusicplayer = "";
 
@@ -1031,7 +1031,7 @@ namespace RocketLauncher.UI.Ini
         private string _enableshuffle = "";
 
         /// <summary>
-        /// Enable_Loop also exists in Video Player Options. The section argument keeps this one
+        /// Enable_Loop also exists in SubMenu Videos Appearance Options. The section keeps this one
         /// separate from videosenableloop.
         /// </summary>
         private string _enableloop = "";
@@ -1058,20 +1058,20 @@ namespace RocketLauncher.UI.Ini
 
         private string _soundmusicplayervertdistance = "";
         /// <summary>
-        /// Though grouped as sound menu settings, this key and the ones after it go to Background
-        /// Music Player Options.
+        /// This key and the ones after it go to SubMenu Sound Control Appearance Options as
+        /// well.
         /// </summary>
 
         private string _soundspacebetweenbuttons = "";
 
         /// <summary>
-        /// Size_of_Player_Buttons is distinct from the video player's Size_of_Video_Player_Buttons.
+        /// Size_of_Music_Player_Buttons is distinct from the video player's Size_of_Video_Player_Buttons.
         /// </summary>
         private string _soundsizeofplayerbuttons = "";
 
         /// <summary>
-        /// Button_Growing_Velocity also exists in Video Player Options, and the section keeps the
-        /// two apart.
+        /// Sound_Button_Growing_Velocity is distinct from the video player's
+        /// Video_Button_Growing_Velocity.
         /// </summary>
         private string _soundbuttongrowingvelocity = "";
 
@@ -1099,7 +1099,7 @@ namespace RocketLauncher.UI.Ini
         private string _soundheightdiffbetweenbars = "";
 
         /// <summary>
-        /// This Selected_Color differs from MainBar_Text_Selected_Color in Main Menu Appearance
+        /// This Selected_Color differs from Main_Bar_Text_Selected_Color in Main Menu Appearance
         /// Options.
         /// </summary>
         private string _soundselectedcolor = "";
@@ -1113,19 +1113,19 @@ namespace RocketLauncher.UI.Ini
 
         private string _soundspacebetweenbarbitmap = "";
         /// <summary>
-        /// Still written to Background Music Player Options, like the block above.
+        /// Still written to SubMenu Sound Control Appearance Options, like the block above.
         /// </summary>
 
         private string _sounddistancetosoundlevel = "";
 
         /// <summary>
-        /// Volume_Level also exists in Video Player Options; this one belongs to the music player.
+        /// Music_Player_Volume_Level is distinct from the video player's Video_Player_Volume_Level.
         /// </summary>
         private string _soundmusicplayervolumelevel = "";
 
         #endregion
 
-        #region Fullscreen Player Options
+        #region SubMenu FullScreen Appearance Options
 
         /// <summary>
         /// The step count is kept as text and not parsed here.
@@ -1135,18 +1135,18 @@ namespace RocketLauncher.UI.Ini
         private string _pansteps = "";
 
         /// <summary>
-        /// The key is just Margin within Fullscreen Player Options.
+        /// The key is just Margin within SubMenu FullScreen Appearance Options.
         /// </summary>
         private string _fullscreenmargin = "";
 
         /// <summary>
-        /// The BackgroundBrush key also appears in Settings Appearance Options, and the section
+        /// The Background_Brush key also appears in SubMenu Appearance Options, and the section
         /// decides which one is written.
         /// </summary>
         private string _fullscreenbgbrush = "";
 
         /// <summary>
-        /// Radius_from_Rounded_Corners also appears in Settings Appearance Options; this one
+        /// Radius_of_Rounded_Corners also appears in SubMenu Appearance Options; this one
         /// belongs to the fullscreen player.
         /// </summary>
         private string _fullscreenradiusroundedcorners = "";
@@ -1156,7 +1156,7 @@ namespace RocketLauncher.UI.Ini
         private string _fullscreenlegendtextfontcolor = "";
 
         /// <summary>
-        /// The key is plural, Legend_Text_Brushes, unlike the property name.
+        /// The key is Legend_Text_Brush.
         /// </summary>
         private string _fullscreenlegendtextbrush = "";
 
@@ -1174,10 +1174,10 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Save and Load Menu Options
+        #region SubMenu Save and Load State Appearance Options
 
         /// <summary>
-        /// The key reads Vertical_Label_Dist here, unlike Vertical_Distance_Between_Labels in other
+        /// The key is Vertical_Distance_Between_Labels, as in other
         /// sections.
         /// </summary>
         private string _saveloadVerticalLabelDist = "";
@@ -1197,7 +1197,7 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Change Disc Menu Options
+        #region SubMenu Change Disc Appearance Options
 
         /// <summary>
         /// No preset list exists for this value, so any text is written.
@@ -1209,7 +1209,7 @@ namespace RocketLauncher.UI.Ini
         private string _changediscverticalmargin = "";
 
         /// <summary>
-        /// The property says text-to-image distance, while the key is the shorter Dist_Text_Image.
+        /// The key is Text_Distance_to_Image.
         /// </summary>
         private string _changedisctextdisttoimage = "";
 
@@ -1217,7 +1217,7 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Video Player Options
+        #region SubMenu Videos Appearance Options
 
         /// <summary>
         /// Written whole as one string, with no splitting or checking.
@@ -1235,13 +1235,13 @@ namespace RocketLauncher.UI.Ini
         private string _videosecstofforrwd = "";
 
         /// <summary>
-        /// The key carries a Video_ prefix, unlike the plain Vertical_Margin keys of other
+        /// A plain Vertical_Margin key, like those of other
         /// sections.
         /// </summary>
         private string _videoverticalmargin = "";
 
         /// <summary>
-        /// Likewise prefixed, as Video_Horizontal_Margin.
+        /// Likewise a plain Horizontal_Margin key.
         /// </summary>
         private string _videohorizontalmargin = "";
 
@@ -1262,13 +1262,13 @@ namespace RocketLauncher.UI.Ini
         private string _videospacebetweenlabelandbuttons = "";
 
         /// <summary>
-        /// This is the video Volume_Level, separate from the music player's by section.
+        /// This is the video Video_Player_Volume_Level, separate from the music player's.
         /// </summary>
         private string _videosplayervolumelevel = "";
 
         #endregion
 
-        #region High Score Menu Options
+        #region SubMenu HighScore Appearance Options
 
         /// <summary>
         /// Free text written as given; only null is refused.
@@ -1278,22 +1278,22 @@ namespace RocketLauncher.UI.Ini
         private string _highscorehlplayerfontcolor = "";
 
         /// <summary>
-        /// The Font_Size key is shared by name with Start/Exit Menu Options.
+        /// The Font_Size key is shared by name with Start and Exit Screen.
         /// </summary>
         private string _highscorefontsize = "";
 
         /// <summary>
-        /// Font_Color is also a Start/Exit Menu Options key.
+        /// Font_Color is also a Start and Exit Screen key.
         /// </summary>
         private string _highscorefontcolor = "";
 
         /// <summary>
-        /// Title_Font_Color also exists in Statistics Menu Options.
+        /// Title_Font_Color also exists in SubMenu Statistics Appearance Options.
         /// </summary>
         private string _highscoretitlefontcolor = "";
 
         /// <summary>
-        /// Title_Font_Size also exists in Statistics Menu Options.
+        /// Title_Font_Size also exists in SubMenu Statistics Appearance Options.
         /// </summary>
         private string _highscoretitlefontsize = "";
 
@@ -1302,13 +1302,13 @@ namespace RocketLauncher.UI.Ini
         private string _highscoresuperiormargin = "";
 
         /// <summary>
-        /// Fullscreen_Width also exists in Statistics Menu Options.
+        /// Full_Screen_Width also exists in SubMenu Statistics Appearance Options.
         /// </summary>
         private string _highscorefullscreenwidth = "";
 
         #endregion
 
-        #region Start/Exit Menu Options
+        #region Start and Exit Screen
 
         /// <summary>
         /// Display text is written as given. Empty text is written too; only null is ignored.
@@ -1323,7 +1323,7 @@ namespace RocketLauncher.UI.Ini
         private string _textmargin = "";
 
         /// <summary>
-        /// The section name includes a slash and is written exactly as Start/Exit Menu Options.
+        /// The section name is written exactly as Start and Exit Screen.
         /// </summary>
         private string _startexitfont = "";
 
@@ -1339,10 +1339,10 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Settings Appearance Options
+        #region SubMenu Appearance Options
 
         /// <summary>
-        /// A plain Width key, scoped only by the Settings Appearance Options section.
+        /// A plain Width key, scoped only by the SubMenu Appearance Options section.
         /// </summary>
         private string _appearancewidth = "";
 
@@ -1352,17 +1352,17 @@ namespace RocketLauncher.UI.Ini
         private string _appearanceheight = "";
 
         /// <summary>
-        /// The BackgroundBrush key is shared by name with Fullscreen Player Options.
+        /// The Background_Brush key is shared by name with SubMenu FullScreen Appearance Options.
         /// </summary>
         private string _appearancebgbrush = "";
 
         /// <summary>
-        /// Appearance_Delay and Appearance_Duration are separate keys.
+        /// Appearance_Delay_in_Milliseconds and Appearance_Duration are separate keys.
         /// </summary>
         private string _appearancedelay = "";
 
         /// <summary>
-        /// The key Chamfer_TopRight_Corner_Size orders its words differently from the property
+        /// The key Top_Right_Chamfer_Size orders its words differently from the property
         /// name.
         /// </summary>
         private string _appearancetoprightchamfersize = "";
@@ -1386,7 +1386,7 @@ namespace RocketLauncher.UI.Ini
         private string _appearancemintextboxwidth = "";
 
         /// <summary>
-        /// Radius_from_Rounded_Corners is shared by name with Fullscreen Player Options.
+        /// Radius_of_Rounded_Corners is shared by name with SubMenu FullScreen Appearance Options.
         /// </summary>
         private string _appearanceradiusroundedcorners = "";
 
@@ -1407,7 +1407,7 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Artwork Menu Options
+        #region SubMenu Artwork Appearance Options
 
         /// <summary>
         /// The margin, brush and distance keys in this section repeat by name in the Guides,
@@ -1422,7 +1422,7 @@ namespace RocketLauncher.UI.Ini
         private string _artworkvertdistancebetweenlabels = "";
 
         /// <summary>
-        /// Horizontal_Distance_Between_Labels_Pages is also used by Guides and Controller.
+        /// Horizontal_Distance_Between_Labels_and_Pages is also used by Guides, History and Controller.
         /// </summary>
         private string _artworkhorizdistbetweenlabelspages = "";
 
@@ -1438,7 +1438,7 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Guides Menu Options
+        #region SubMenu Guides Appearance Options
 
         /// <summary>
         /// Unlike most options, the Guides fields start as null rather than empty text, so their
@@ -1449,7 +1449,7 @@ namespace RocketLauncher.UI.Ini
         private string _guideshorizontalmargin;
 
         /// <summary>
-        /// Selected_Brush scoped to Guides Menu Options.
+        /// Selected_Brush scoped to SubMenu Guides Appearance Options.
         /// </summary>
         private string _guidesselectedbrush;
 
@@ -1467,7 +1467,7 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region History Menu Options
+        #region SubMenu History Appearance Options
 
         /// <summary>
         /// The History fields also start as null, not empty text. A getter returns null until its
@@ -1478,8 +1478,8 @@ namespace RocketLauncher.UI.Ini
         private string _historyhorizontalmargin;
 
         /// <summary>
-        /// History has no Horizontal_Distance_Between_Labels_Pages key; only this pages distance is
-        /// written.
+        /// The pages distance; History also has a Horizontal_Distance_Between_Labels_and_Pages
+        /// key.
         /// </summary>
         private string _historyhorizontaldistancebetweenpages;
 
@@ -1488,8 +1488,8 @@ namespace RocketLauncher.UI.Ini
         private string _historyverticaldistancebetweenlabels;
 
         /// <summary>
-        /// The key Vertical_Distance_Between_Labels_Pages is vertical here, where other sections
-        /// use a horizontal key of that shape.
+        /// Despite the property name, the key is Horizontal_Distance_Between_Labels_and_Pages, as
+        /// in the other sections.
         /// </summary>
         private string _historyverticaldistancebetweenlabelsandpages;
 
@@ -1497,10 +1497,10 @@ namespace RocketLauncher.UI.Ini
 
         #endregion
 
-        #region Statistics Menu Options
+        #region SubMenu Statistics Appearance Options
 
         /// <summary>
-        /// Statistics Menu Options shares Vertical_Margin and Horizontal_Margin names with other
+        /// SubMenu Statistics Appearance Options shares Vertical_Margin and Horizontal_Margin names with other
         /// sections.
         /// </summary>
         private string _statsverticalmargin = "";
@@ -1508,12 +1508,12 @@ namespace RocketLauncher.UI.Ini
         private string _statshorizontalmargin = "";
 
         /// <summary>
-        /// Title_Font_Size also exists in High Score Menu Options.
+        /// Title_Font_Size also exists in SubMenu HighScore Appearance Options.
         /// </summary>
         private string _statstitlefontsize = "";
 
         /// <summary>
-        /// Title_Font_Color also exists in High Score Menu Options.
+        /// Title_Font_Color also exists in SubMenu HighScore Appearance Options.
         /// </summary>
         private string _statstitlefontcolor = "";
 
@@ -1529,13 +1529,13 @@ namespace RocketLauncher.UI.Ini
         private string _statsdistbetweenlabelsandtable = "";
 
         /// <summary>
-        /// Fullscreen_Width also exists in High Score Menu Options.
+        /// Full_Screen_Width also exists in SubMenu HighScore Appearance Options.
         /// </summary>
         private string _statsfullscreenwidth = "";
 
         #endregion
 
-        #region Controller Menu Options
+        #region SubMenu Controller Appearance Options
 
         /// <summary>
         /// The first four Controller keys repeat names used by the Artwork, Guides and History
@@ -1566,21 +1566,21 @@ namespace RocketLauncher.UI.Ini
         private string _controllerverticaldistancebetweenbanners = "";
 
         /// <summary>
-        /// The property abbreviates the key Controller_Horizontal_Distance_Controller_Banner.
+        /// The property abbreviates the key Horizontal_Distance_Between_Controller_Banner_Elements.
         /// </summary>
         private string _controllerhorizdistcontrollerbanner = "";
 
         /// <summary>
-        /// The key spells out Controller_Selected_Controller_Banner_Displacement in full.
+        /// The key spells out Selected_Controller_Banner_Displacement in full.
         /// </summary>
         private string _controllerselectedcontbannerdisplacement = "";
 
         #endregion
 
-        #region Settings Menu Options
+        #region SubMenu Settings Appearance Options
 
         /// <summary>
-        /// The key is Vertical_Dist_Labels, shorter than the form used in other menu sections.
+        /// The key is Vertical_Distance_Between_Labels, the form used in other menu sections.
         /// </summary>
         private string _settingsverticaldistancelabels = "";
 
@@ -1589,8 +1589,8 @@ namespace RocketLauncher.UI.Ini
         private string _settingsverticalmargin = "";
 
         /// <summary>
-        /// The only font size key in Settings Menu Options. The appearance font sizes are in
-        /// Settings Appearance Options.
+        /// The only font size key in SubMenu Settings Appearance Options. The appearance font sizes
+        /// are in SubMenu Appearance Options.
         /// </summary>
         private string _settingsoptionfontsize = "";
 
