@@ -81,12 +81,15 @@ namespace RocketLauncher.UI.Database {
 
     /// <summary>
     /// The RocketLauncher folder as RocketLauncherUI.ini holds it (Paths/RL_Folder), ".." when
-    /// it is not set, the same value RocketLauncherUIIni.rlfolder reads.
+    /// it is not set, the same value RocketLauncherUIIni.rlfolder reads. A relative folder is
+    /// resolved against the application directory.
     /// </summary>
     private static String getRocketLauncherFolder() {
       IniLoader rluiIni = new IniLoader(FileUtils.getApplicationDirectory() + "\\Settings\\RocketLauncherUI.ini");
       String rlFolder = rluiIni.GetIniValue("Paths", "RL_Folder", "");
-      return rlFolder.Trim().Length == 0 ? ".." : rlFolder;
+      if(rlFolder.Trim().Length == 0) rlFolder = "..";
+      if(FileUtils.isRelativePath(rlFolder)) rlFolder = FileUtils.getFullPathFromRelative(FileUtils.getApplicationDirectory(), rlFolder);
+      return rlFolder;
     }
   }
 }
