@@ -1090,6 +1090,24 @@ namespace RocketLauncher.UI.Forms
             }
         }
 
+        private void SetFadeInfoUseGlobal(object sender, RoutedEventArgs e)
+        {
+            //Warn the user about resetting all the settings
+            if (MessageBox.Show("This will reset all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                RLini.resetFadeInfoBaseToGlobal();
+            }
+        }
+
+        private void SetRomMappingUseGlobal(object sender, RoutedEventArgs e)
+        {
+            //Warn the user about resetting all the settings
+            if (MessageBox.Show("This will reset all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                RLini.resetRomMappingBaseToGlobal();
+            }
+        }
+
         #endregion
         #region //---------------------------- AUDIT FUNCTIONS ---------------------------------------//
         private void clearDbGamesList()

@@ -480,6 +480,32 @@ namespace RocketLauncher.UI.Forms
             }
         }
 
+        private void SaveRomMappingProfile(object sender, RoutedEventArgs e)
+        {
+            // First save the existing Rom Mapping config
+            Microsoft.Win32.SaveFileDialog sfd = new Microsoft.Win32.SaveFileDialog();
+            sfd.DefaultExt = ".ini";
+            sfd.Filter = "Ini File|*.ini";
+            if (sfd.ShowDialog() == true)
+            {
+                String filename = sfd.FileName;
+                RLini.copyRomMappingOptions(filename);
+            }
+        }
+
+        private void LoadRomMappingProfile(object sender, RoutedEventArgs e)
+        {
+            // Add a confirmation
+            if (System.Windows.MessageBox.Show("This will replace all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                String filename = findFile(main_folder, ".ini", "Ini File|*.ini", main_folder, false);
+                if (filename != null && filename.Length > 0)
+                {
+                    RLini.loadRomMappingOptions(filename, true);
+                }
+            }
+        }
+
         private void CopyGlobalMG(object sender, RoutedEventArgs e)
         {
             // Add a confirmation
@@ -491,6 +517,19 @@ namespace RocketLauncher.UI.Forms
                 if (!isGlobalSystem && File.Exists(filename))
                 {
                     RLini.loadMultiGameOptions(filename, false);
+                }
+            }
+        }
+
+        private void CopyGlobalRomMapping(object sender, RoutedEventArgs e)
+        {
+            // Add a confirmation
+            if (System.Windows.MessageBox.Show("This will replace all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                String filename = settings_folder + "\\Global RocketLauncher.ini";
+                if (!isGlobalSystem && File.Exists(filename))
+                {
+                    RLini.loadRomMappingOptions(filename, false);
                 }
             }
         }
@@ -517,6 +556,19 @@ namespace RocketLauncher.UI.Forms
                 if (!isGlobalSystem && File.Exists(filename))
                 {
                     RLini.loadFadeBarOptions(filename, false);
+                }
+            }
+        }
+
+        private void CopyGlobalFadeInfo(object sender, RoutedEventArgs e)
+        {
+            // Add a confirmation
+            if (System.Windows.MessageBox.Show("This will replace all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                String filename = settings_folder + "\\Global RocketLauncher.ini";
+                if (!isGlobalSystem && File.Exists(filename))
+                {
+                    RLini.loadFadeInfoOptions(filename, false);
                 }
             }
         }
