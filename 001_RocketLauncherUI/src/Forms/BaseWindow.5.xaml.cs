@@ -130,6 +130,51 @@ namespace RocketLauncher.UI.Forms
                 launchGame(sysName, "DUMMY", mode);
             }
         }
+        private void TestFade(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade");
+        }
+        private void TestFade7z(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade7z");
+        }
+        private void TestFadeSystem(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade");
+        }
+        private void TestFade7zSystem(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade7z");
+        }
+        private void TestPause(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m pause");
+        }
+        private void ViewSystemNotes(object sender, RoutedEventArgs e)
+        {
+            SystemNotesForm form = new SystemNotesForm(getSelectedSystem());
+            form.Owner = this;
+            form.ShowDialog();
+        }
+        private void LaunchFrontend(object sender, RoutedEventArgs e)
+        {
+            string fePath = frontendsini.getActiveFrontendFullPath();
+            if (fePath == null || fePath.Length == 0)
+            {
+                MessageBox.Show("You don't have an active frontend defined, please configure it in the RLUI tab", ("Error"), MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            else if (!File.Exists(fePath))
+            {
+                MessageBox.Show("Frontend not found in " + fePath, ("Error"), MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            else
+            {
+                ProcessStartInfo fepsi = new ProcessStartInfo();
+                fepsi.FileName = fePath;
+                fepsi.WorkingDirectory = Path.GetDirectoryName(fePath);
+                Process.Start(fepsi);
+            }
+        }
         private void ExportSystemAudit(object sender, RoutedEventArgs e)
         {
             if (!isGlobalSystem)
