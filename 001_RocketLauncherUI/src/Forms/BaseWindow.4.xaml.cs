@@ -398,6 +398,39 @@ namespace RocketLauncher.UI.Forms
             if (RLUIini.minimizetosystray && ni != null) ni.Visible = false;
         }
 
+        /// <summary>
+        /// Puts back the start-minimized options of the keymapper programs to the values they had
+        /// before the Keymapper tab changed them. Only an original that was saved is written back.
+        /// </summary>
+        private void resetKeymapperIniFilesToOriginal()
+        {
+            // Xpadder.ini [Options] StartMinimized
+            string xpadderExecutablePath = generalRLini.xpadderPath;
+            if (xpadder_minimize_original != null && xpadderExecutablePath != null && xpadderExecutablePath.Length > 0)
+            {
+                if (FileUtils.isRelativePath(xpadderExecutablePath)) xpadderExecutablePath = FileUtils.getFullPathFromRelative(RLUIini.rlfolder, xpadderExecutablePath);
+                string configFilePath = new FileInfo(xpadderExecutablePath).DirectoryName + "\\Xpadder.ini";
+                if (File.Exists(configFilePath))
+                {
+                    IniFile ini = new IniFile(configFilePath);
+                    ini.IniUpdateValue("Options", "StartMinimized", xpadder_minimize_original);
+                }
+            }
+
+            // JoyToKey.ini [LastStatus] StartIconified
+            string joyToKeyExecutablePath = generalRLini.joytokeyPath;
+            if (joytokey_minimize_original != null && joyToKeyExecutablePath != null && joyToKeyExecutablePath.Length > 0)
+            {
+                if (FileUtils.isRelativePath(joyToKeyExecutablePath)) joyToKeyExecutablePath = FileUtils.getFullPathFromRelative(RLUIini.rlfolder, joyToKeyExecutablePath);
+                string configFilePath = new FileInfo(joyToKeyExecutablePath).DirectoryName + "\\JoyToKey.ini";
+                if (File.Exists(configFilePath))
+                {
+                    IniFile ini = new IniFile(configFilePath);
+                    ini.IniUpdateValue("LastStatus", "StartIconified", joytokey_minimize_original);
+                }
+            }
+        }
+
         private void SelectPreviousSystem(object sender, RoutedEventArgs e)
         {
             // This toggles selection: from GLOBAL it returns to the last real system, and from any
@@ -1045,6 +1078,147 @@ namespace RocketLauncher.UI.Forms
             {
                 System.Windows.MessageBox.Show("No Emulator selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
+        }
+
+        /// <summary>
+        /// Starts the emulator on its own, without a game. The GUI path is started when one is
+        /// set, otherwise the emulator executable. Returns false when nothing was started.
+        /// </summary>
+        public static bool LaunchEmulator(Emulator emu)
+        {
+            String emuPath = (emu.guipath != null && emu.guipath.Trim().Length > 0) ? emu.guipath : emu.path;
+            if (emuPath == null || emuPath.Trim().Length == 0)
+            {
+                System.Windows.MessageBox.Show("Selected emulator doesn't have a path set", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
+            // Relative emulator paths are resolved with rlfolder as the base, as in openEmuFolder.
+            if (FileUtils.isRelativePath(emuPath))
+            {
+                emuPath = FileUtils.getFullPathFromRelative(RLUIini.rlfolder, emuPath);
+            }
+            if (!File.Exists(emuPath))
+            {
+                System.Windows.MessageBox.Show("Emulator not found in " + emuPath, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
+            try
+            {
+                ProcessStartInfo emupsi = new ProcessStartInfo();
+                emupsi.FileName = emuPath;
+                emupsi.WorkingDirectory = Path.GetDirectoryName(emuPath);
+                Process.Start(emupsi);
+            }
+            catch (Exception ex)
+            {
+                logger.Error("Error launching emulator " + emu.name, ex);
+                System.Windows.MessageBox.Show("Error launching emulator - " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
+            return true;
+        }
+
+        private void EditInis(object sender, RoutedEventArgs e)
+        {
+            Module mod = getSelectedEmulatorModule();
+            if (mod != null)
+            {
+                StartEditingGlobalInis(mod);
+            }
+        }
+
+        private void EditSystemInis(object sender, RoutedEventArgs e)
+        {
+            Module mod = getSelectedEmulatorModule();
+            if (mod != null)
+            {
+                StartEditingSystemInis(mod);
+            }
+        }
+
+        /// <summary>
+        /// Returns the module of the single emulator selected on the Emulators tab, or null after
+        /// telling the user why there is none.
+        /// </summary>
+        private Module getSelectedEmulatorModule()
+        {
+            if (grdEmulators != null && grdEmulators.SelectedItems != null && grdEmulators.SelectedItems.Count == 1 && grdEmulators.SelectedItem is Emulator)
+            {
+                Emulator emu = (Emulator)grdEmulators.SelectedItem;
+                string moduleFullPath = emu.getModuleFullPath();
+                if (!File.Exists(moduleFullPath))
+                {
+                    System.Windows.MessageBox.Show("Module " + moduleFullPath + " couldn't be found", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return null;
+                }
+
+                string emuModulesPath = generalRLini.modulespath;
+                if (FileUtils.isRelativePath(emuModulesPath))
+                {
+                    emuModulesPath = FileUtils.getFullPathFromRelative(main_folder, emuModulesPath);
+                }
+                //Get the module list straight from the Modules folder
+                ModuleLister.getInstance().getModuleListing(emuModulesPath, false, false, true, RLUIini.hideincompletemodules, null);
+                Module mod = ModuleLister.getInstance().getModuleByFullPath(moduleFullPath);
+                if (mod == null)
+                {
+                    System.Windows.MessageBox.Show("Module " + moduleFullPath + " couldn't be found", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                return mod;
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("No Emulator selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Opens the module settings editor on the module's global ini, in the context of the
+        /// selected system.
+        /// </summary>
+        public void StartEditingGlobalInis(Module mod)
+        {
+            startEditingInis(mod, true);
+        }
+
+        /// <summary>
+        /// Opens the module settings editor on the selected system's ini of the module.
+        /// </summary>
+        public void StartEditingSystemInis(Module mod)
+        {
+            if (isGlobalSystem)
+            {
+                System.Windows.MessageBox.Show("Select a system first, GLOBAL has no system settings", "Information", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
+            startEditingInis(mod, false);
+        }
+
+        private void startEditingInis(Module mod, bool globalIni)
+        {
+            String selectedSystem = getSelectedSystem();
+            IsdValidator validator = new IsdValidator(mod);
+            if (!validator.IsdExists())
+            {
+                System.Windows.MessageBox.Show("Module doesn't have an associated ISD file", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            if (validator.getIniFileForSystem(globalIni ? "GLOBAL" : selectedSystem) == null)
+            {
+                System.Windows.MessageBox.Show("Module doesn't have " + (globalIni ? "global" : "system") + " settings", "Information", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
+
+            // The editor lists the system's games for its Rom Settings tab, so the game list must
+            // belong to the selected system. GLOBAL has no games.
+            if (!isGlobalSystem && (gameList.system == null || gameList.system != selectedSystem))
+            {
+                gameList = new GameXmlList(frontendFolder, selectedSystem);
+            }
+            ModuleIniFileEditor editor = new ModuleIniFileEditor(globalIni, selectedSystem, mod, isGlobalSystem ? null : gameList);
+            editor.Owner = this;
+            editor.ShowDialog();
         }
     }
 }
