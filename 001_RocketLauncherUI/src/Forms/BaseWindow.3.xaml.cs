@@ -1140,6 +1140,15 @@ namespace RocketLauncher.UI.Forms
                 workerThread.RunWorkerAsync();
             }
         }
+
+        private void initSystemsAuditGrid()
+        {
+            // systems_audit_list is refilled in place by refreshSystemsList, so the grid keeps
+            // showing the current systems. The cancel button is only usable while a full audit
+            // runs.
+            grdGamesFullAudit.ItemsSource = systems_audit_list;
+            btCancelFullAudit.IsEnabled = false;
+        }
         #endregion
     }
 }

@@ -126,6 +126,126 @@ namespace RocketLauncher.UI.Forms
             auditor.auditSystem(auditResult, 0, 1);
         }
 
+        private BackgroundWorker fullAuditWorker = null;
+
+        private void FullAuditCheckAll(object sender, RoutedEventArgs e)
+        {
+            foreach (SystemXml system in systems_audit_list)
+            {
+                system.selected = true;
+            }
+        }
+
+        private void FullAuditUncheck(object sender, RoutedEventArgs e)
+        {
+            foreach (SystemXml system in systems_audit_list)
+            {
+                system.selected = false;
+            }
+        }
+
+        private void FullAudit(object sender, RoutedEventArgs e)
+        {
+            // The checked systems are taken when the audit starts, so checking or unchecking a
+            // system while it runs does not change what is audited.
+            List<SystemXml> systemsToAudit = new List<SystemXml>();
+            foreach (SystemXml system in systems_audit_list)
+            {
+                if (system.selected) systemsToAudit.Add(system);
+            }
+            if (systemsToAudit.Count == 0)
+            {
+                System.Windows.MessageBox.Show("You didn't select any system to audit", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
+
+            setFullAuditGamesComponentsEnabled(false);
+            auditResult.clear();
+            auditResult.mainmessage = "Running Full Audit...";
+            txtFullAuditResult.Text = "";
+
+            fullAuditWorker = new BackgroundWorker();
+            fullAuditWorker.WorkerSupportsCancellation = true;
+            fullAuditWorker.DoWork +=
+                fullAuditWorker_DoWork;
+            fullAuditWorker.RunWorkerCompleted +=
+                fullAuditWorker_RunWorkerCompleted;
+
+            fullAuditWorker.RunWorkerAsync(systemsToAudit);
+        }
+
+        private void CancelFullAudit(object sender, RoutedEventArgs e)
+        {
+            if (fullAuditWorker != null && fullAuditWorker.IsBusy)
+            {
+                auditResult.mainmessage = "Cancelling Full Audit...";
+                fullAuditWorker.CancelAsync();
+            }
+        }
+
+        private void fullAuditWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            List<SystemXml> systemsToAudit = (List<SystemXml>)e.Argument;
+            for (int i = 0; i < systemsToAudit.Count; i++)
+            {
+                // A cancel takes effect between systems. The system being audited is finished
+                // first.
+                if (worker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                SystemXml system = systemsToAudit[i];
+                system.errorMessage = "";
+                try
+                {
+                    // Each system is audited against its own game list, read from the database
+                    // like the single system audit does.
+                    GameXmlList systemGameList = new GameXmlList(frontendFolder, system.name);
+                    ObservableCollection<GameXml> games = systemGameList.getGameList(true);
+                    full_gameauditor = new GameAuditor(system.name, games);
+                    full_gameauditor.auditSystem(auditResult, i, systemsToAudit.Count);
+
+                    system.games = games;
+                    system.updateAuditFields();
+                    system.auditRan = true;
+                    auditResult.nrfoundFull += system.gamesFound;
+                    auditResult.totalnrFull += system.gameCount;
+                }
+                catch (Exception ex)
+                {
+                    // An error stops only this system. It shows in the system's row and the audit
+                    // goes on with the next one.
+                    logger.Error("Error thrown during Full Audit of " + system.name, ex);
+                    system.errorMessage = ex.Message;
+                }
+            }
+        }
+
+        private void fullAuditWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Cancelled)
+            {
+                auditResult.mainmessage = "Full Audit Cancelled";
+            }
+            else if (e.Error != null)
+            {
+                auditResult.mainmessage = "Error thrown during Full Audit";
+                logger.Error("Error thrown during Full Audit", e.Error);
+            }
+            else
+            {
+                auditResult.mainmessage = "Full Audit Finished";
+                auditResult.detail_message = "Found " + auditResult.nrfoundFull + " of " + auditResult.totalnrFull + " roms";
+                txtFullAuditResult.Text = auditResult.detail_message;
+            }
+            full_gameauditor = null;
+            fullAuditWorker = null;
+            // The controls are re-enabled on every outcome, as after a single system audit.
+            setFullAuditGamesComponentsEnabled(true);
+        }
+
         private void Audit_LoadingRow(object sender, DataGridRowEventArgs e)
         {
             // Row headers are 1-based: the row at index 0 shows "1".
