@@ -423,6 +423,49 @@ public partial class BaseWindow : Window, INotifyPropertyChanged, PopupListener 
             }
         }
 
+        /// <summary>
+        /// 1 s tick. Once RocketLauncher was launched from this session, its running state on the
+        /// RLUI tab is kept up to date.
+        /// </summary>
+        private void TimerEventProcessor(object sender, EventArgs e) {
+            if (RLlaunched) {
+                pnlRLUI.checkIfRLisRunning(true);
+            }
+        }
+
+        /// <summary>
+        /// 10 min tick of the easter egg. It shows the logo of a random system that has a logo
+        /// file, and hides the image when no system has one.
+        /// </summary>
+        private void EETimerEventProcessor(object sender, EventArgs e) {
+            List<string> logos = new List<string>();
+            foreach (Entity.GameSystem system in systems_list) {
+                if (system.name.CompareTo("GLOBAL") != 0 && system.wheelpath != null && File.Exists(system.wheelpath)) {
+                    logos.Add(system.wheelpath);
+                }
+            }
+            eeImage = logos.Count > 0 ? logos[new Random().Next(logos.Count)] : "";
+        }
+
+        /// <summary>
+        /// Fills connected_joysticks with the connected controllers. The key is the controller's
+        /// port, its 0-based position among them, which the Keymapper tab reads back as the
+        /// Xpadder port. Without forceRefresh the list is only rebuilt when the number of
+        /// connected controllers changed.
+        /// </summary>
+        public void LoadConnectedJoysticks(bool forceRefresh) {
+            logger.Debug("getConnectedJoystickOEMNames from LoadConnectedJoysticks : " + (forceRefresh ? "true" : "false"));
+            SortedList<int, string> oemNames = JoystickUtil.getConnectedJoystickOEMNames(forceRefresh);
+            if (forceRefresh || oemNames.Count > 0) {
+                connected_joysticks.Clear();
+                int port = 0;
+                foreach (string oemName in oemNames.Values) {
+                    connected_joysticks.Add(new ComboBoxItemString("" + port, (port + 1) + " - " + oemName));
+                    port++;
+                }
+            }
+        }
+
         private void clearAuditMessages() {
             updateSelectedTabInfo(true);
         }

@@ -454,6 +454,11 @@ namespace RocketLauncher.UI.Forms
         /// message loop.
         /// </summary>
         int eeTimerInterval = 600000;
+        /// <summary>
+        /// The update check works on the RLUI panel, so it is queued on this window's own
+        /// dispatcher.
+        /// </summary>
+        private Dispatcher UpdateRunnerDispatcher { get { return this.Dispatcher; } }
 
         private string rlui_version = "";
 
