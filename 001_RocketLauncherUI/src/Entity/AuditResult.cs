@@ -117,7 +117,7 @@ namespace RocketLauncher.UI.Entity
                 if (_nrfoundFull != value)
                 {
                     _nrfoundFull = value;
-                    NotifyPropertyChanged("nrfoundfull");
+                    NotifyPropertyChanged("nrfoundFull");
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace RocketLauncher.UI.Entity
                 if (_totalnrFull != value)
                 {
                     _totalnrFull = value;
-                    NotifyPropertyChanged("totalnrfull");
+                    NotifyPropertyChanged("totalnrFull");
                 }
             }
         }
