@@ -6,7 +6,7 @@ namespace RocketLauncher.Utils.Security
 {
     public class StandardHash
     {
-        private static string ComputeHash(string plainText,string hashAlgorithm, byte[] saltBytes)
+        public static string ComputeHash(string plainText,string hashAlgorithm, byte[] saltBytes)
         {
             if (saltBytes == null)
             {
