@@ -9,6 +9,43 @@ namespace RocketLauncher.Utils.Module
     {
         public int checkModuleCRC(string fileName, string crc, bool isModule)
         {
+            string modCrc;
+            String calcModCrc = calculateModuleCRC(fileName, crc, isModule, out modCrc);
+
+            if (calcModCrc == null)
+                return -1;
+
+            if (modCrc.Length == 0)
+            {
+                return 2;
+            }
+
+            return (calcModCrc.CompareTo(modCrc.ToUpper()) == 0) ? 1 : 0;
+
+        }
+
+        /// <summary>
+        /// Returns the CRC that checkModuleCRC compares with the file's MCRC tag, as upper-case hex
+        /// ("00000000" for no text), or null when the file doesn't exist. A module is taken after
+        /// StartModule() plus its mId; any other file after its own MCRC line, or whole when it has
+        /// none, as checkModuleCRC takes it when the caller passes the CRC.
+        /// </summary>
+        public string calculateModuleCRC(string fileName, bool isModule)
+        {
+            string modCrc;
+            string calcModCrc = calculateModuleCRC(fileName, null, isModule, out modCrc);
+
+            if (calcModCrc != null && !isModule && modCrc.Length == 0)
+            {
+                // Any non-empty CRC makes the whole file count, as a passed-in CRC does.
+                calcModCrc = calculateModuleCRC(fileName, "0", isModule, out modCrc);
+            }
+
+            return calcModCrc;
+        }
+
+        private string calculateModuleCRC(string fileName, string crc, bool isModule, out string modCrc)
+        {
             CRCTool tool = new CRCTool();
             tool.Init(CRCTool.CRCCode.CRC32);
 
@@ -17,7 +54,7 @@ namespace RocketLauncher.Utils.Module
             bool calcCRC = isModule || (crc == null) || (crc.Trim().Length == 0);
             bool addIdFromModuleHeader = true;
             string modId = "";
-            string modCrc = "";
+            modCrc = "";
 
             if(!calcCRC)
                 modCrc = crc;
@@ -25,7 +62,7 @@ namespace RocketLauncher.Utils.Module
             bool startAppend = false;
 
             if (!File.Exists(fileName))
-                return -1;
+                return null;
 
             string[] lines = File.ReadAllLines(fileName);
 
@@ -104,13 +141,7 @@ namespace RocketLauncher.Utils.Module
                 calcModCrc = crcNum.ToString("X0").ToUpper();
             }
 
-            if (modCrc.Length == 0)
-            {
-                return 2;
-            }
-
-            return (calcModCrc.CompareTo(modCrc.ToUpper()) == 0) ? 1 : 0;
-
+            return calcModCrc;
         }
     }
 }
