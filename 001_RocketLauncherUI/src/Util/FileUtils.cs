@@ -186,6 +186,14 @@ namespace RocketLauncher.UI.Util
         }
 
         /// <summary>
+        /// Empties FolderName, subfolders included, but keeps the folder itself.
+        /// </summary>
+        public static void clearFolder(string FolderName)
+        {
+            clearFolder(FolderName, true);
+        }
+
+        /// <summary>
         /// Empties FolderName but keeps the folder itself. The first delete that throws stops the
         /// clear part-way.
         /// </summary>
