@@ -14,6 +14,7 @@ using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Util;
 using log4net;
 using RocketLauncher.UI.Util.Extensions;
+using CRCTool = RocketLauncher.Utils.Util.CRCTool;
 using System.Windows.Controls;
 
 namespace RocketLauncher.UI.Updater
