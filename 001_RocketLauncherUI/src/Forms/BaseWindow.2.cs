@@ -56,7 +56,7 @@ namespace RocketLauncher.UI.Forms
                     string resultsMsg = "";
                     // A count is only reported when a default database was requested. Zero found
                     // roms gets its own wording.
-                    if (NewGameSystem.databaseUpload == DatabaseUploadType.CreateDefault)
+                    if (NewGameSystem.databaseUpload == DatabaseUploadType.Generated)
                     {
                         if (NewGameSystem.nrGamesAddedToDatabase == 0)
                         {
@@ -142,12 +142,12 @@ namespace RocketLauncher.UI.Forms
 
                         //Create database
                         DatabasePlugin dbplug = DatabasePluginManager.getCurrentDatabasePlugin();
-                        // nrGamesAddedToDatabase is only set for CreateDefault on a plugin that
+                        // nrGamesAddedToDatabase is only set for Generated on a plugin that
                         // can create databases, and CreateSystem reads it for its message. An
                         // upload whose file is null or missing is skipped without any message.
                         switch (ngs.databaseUpload)
                         {
-                            case DatabaseUploadType.CreateDefault:
+                            case DatabaseUploadType.Generated:
                                 {
                                     if (dbplug.canCreateSystemDatabase())
                                     {
