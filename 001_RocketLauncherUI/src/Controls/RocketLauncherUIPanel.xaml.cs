@@ -68,7 +68,7 @@ namespace RocketLauncher.UI.Controls
             try
             {
                 logger.Debug("Detecting if WMI Service is running...");
-                bool wmiRunning = WindowsServiceUtil.isServiceRunning("Winmgmt");
+                bool wmiRunning = RocketLauncher.Utils.Util.WindowsServiceUtil.getServiceStatus("Winmgmt") == 1;
                 if (!wmiRunning)
                 {
                     WarningBucket.getInstance().addWarning("WMI Service is not running. This service is required by RocketLauncher.");

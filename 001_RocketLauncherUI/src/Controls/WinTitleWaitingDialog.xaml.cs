@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Documents;
 using RocketLauncher.UI.Controls.CustomMessageBox;
+using RocketLauncher.UI.Forms;
 
 namespace RocketLauncher.UI.Controls
 {

@@ -634,8 +634,8 @@ namespace RocketLauncher.UI.Forms
                 // The change log window is 70% of the primary screen's working area, with its
                 // width capped at 950. For example, a 1920x1040 area gives 950x728 and a 1280x1000
                 // area gives 896x700.
-                int screenHeight = Forms.Screen.PrimaryScreen.WorkingArea.Height;
-                int screenWidth = Forms.Screen.PrimaryScreen.WorkingArea.Width;
+                int screenHeight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
+                int screenWidth = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
                 changeLogForm.Height = screenHeight * 0.7;
                 changeLogForm.Width = screenWidth * 0.7 > 950 ? 950 : screenWidth * 0.7;
                 changeLogForm.ShowDialog();

@@ -14,6 +14,7 @@ using RocketLauncher.UI.Actions;
 using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
+using TextOptions = RocketLauncher.UI.Entity.TextOptions;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Ini;
 using RocketLauncher.UI.Menus;

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using RocketLauncher.UI.AppConfig;
 using RocketLauncher.UI.Entity;
 using RocketLauncher.UI.Util;
 

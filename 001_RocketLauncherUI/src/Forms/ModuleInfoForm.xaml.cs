@@ -5,10 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Navigation;
 using RocketLauncher.UI.Entity;
-using RocketLauncher.UI.LayoutManager;
 using RocketLauncher.UI.Util;
 using System.Windows.Forms;
-using RocketLauncher.UI.AppConfig;
 
 namespace RocketLauncher.UI.Forms
 {

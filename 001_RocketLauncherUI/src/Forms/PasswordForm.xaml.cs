@@ -6,7 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Media.Imaging;
 using log4net;
 using RocketLauncher.UI.Ini;
-using RocketLauncher.UI.Security;
+using RocketLauncher.Utils.Security;
 using RocketLauncher.UI.Util;
 
 namespace RocketLauncher.UI.Forms {

@@ -6,6 +6,7 @@ using System.Windows.Media;
 using System.Windows.Media.Effects;
 using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Entity;
+using TextOptions = RocketLauncher.UI.Entity.TextOptions;
 using log4net;
 using RocketLauncher.UI.Util;
 using Microsoft.Win32;

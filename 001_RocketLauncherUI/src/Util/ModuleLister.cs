@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using RocketLauncher.UI.Entity;
+using Module = RocketLauncher.UI.Entity.Module;
 using RocketLauncher.UI.SystemListers;
 using System.Text;
 using log4net;

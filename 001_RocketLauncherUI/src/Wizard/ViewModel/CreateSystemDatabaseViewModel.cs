@@ -5,10 +5,8 @@ using System.IO;
 using System.Windows;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
-using RocketLauncher.UI.FileNavigation;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Util;
-using RocketLauncher.UI.Xml;
 
 namespace RocketLauncher.UI.Wizard.ViewModel
 {

@@ -4,11 +4,9 @@ using System.Windows;
 using Microsoft.Win32;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
-using RocketLauncher.UI.FileNavigation;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Ini;
 using RocketLauncher.UI.Util;
-using RocketLauncher.UI.Xml;
 
 namespace RocketLauncher.UI.Wizard.ViewModel
 {
