@@ -15,6 +15,7 @@ using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
 using TextOptions = RocketLauncher.UI.Entity.TextOptions;
+using Module = RocketLauncher.UI.Entity.Module;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Ini;
 using RocketLauncher.UI.Menus;
