@@ -133,6 +133,7 @@ namespace RocketLauncher.Utils.Rom
                                 if (!acceptDoubleQuotes)
                                 {
                                     result = 3;
+                                    fileExists = false;
                                     break;
                                 }
                                 else if (trackFilePath.StartsWith("\"") && trackFilePath.EndsWith("\""))
@@ -142,6 +143,7 @@ namespace RocketLauncher.Utils.Rom
                                 else
                                 {
                                     result = 0;
+                                    fileExists = false;
                                     break;
                                 }
                             }
