@@ -14,6 +14,8 @@ using RocketLauncher.UI.Actions;
 using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
+using TextOptions = RocketLauncher.UI.Entity.TextOptions;
+using Module = RocketLauncher.UI.Entity.Module;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Ini;
 using RocketLauncher.UI.Menus;
@@ -1090,6 +1092,24 @@ namespace RocketLauncher.UI.Forms
             }
         }
 
+        private void SetFadeInfoUseGlobal(object sender, RoutedEventArgs e)
+        {
+            //Warn the user about resetting all the settings
+            if (MessageBox.Show("This will reset all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                RLini.resetFadeInfoBaseToGlobal();
+            }
+        }
+
+        private void SetRomMappingUseGlobal(object sender, RoutedEventArgs e)
+        {
+            //Warn the user about resetting all the settings
+            if (MessageBox.Show("This will reset all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                RLini.resetRomMappingBaseToGlobal();
+            }
+        }
+
         #endregion
         #region //---------------------------- AUDIT FUNCTIONS ---------------------------------------//
         private void clearDbGamesList()
@@ -1121,6 +1141,15 @@ namespace RocketLauncher.UI.Forms
 
                 workerThread.RunWorkerAsync();
             }
+        }
+
+        private void initSystemsAuditGrid()
+        {
+            // systems_audit_list is refilled in place by refreshSystemsList, so the grid keeps
+            // showing the current systems. The cancel button is only usable while a full audit
+            // runs.
+            grdGamesFullAudit.ItemsSource = systems_audit_list;
+            btCancelFullAudit.IsEnabled = false;
         }
         #endregion
     }
