@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using RocketLauncher.UI.Entity;
 using Module = RocketLauncher.UI.Entity.Module;
-using RocketLauncher.UI.SystemListers;
 using System.Text;
 using log4net;
 using System.Collections.ObjectModel;
