@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using log4net;
 using System.Reflection;
-using WPFFolderBrowser;
 using System.Windows.Controls.Primitives;
 using RocketLauncher.UI.Controls;
 using System.Windows.Forms;

@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using log4net;
-using RocketLauncher.UI.Actions;
 using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
@@ -18,7 +17,6 @@ using TextOptions = RocketLauncher.UI.Entity.TextOptions;
 using Module = RocketLauncher.UI.Entity.Module;
 using RocketLauncher.UI.Forms;
 using RocketLauncher.UI.Ini;
-using RocketLauncher.UI.Menus;
 using RocketLauncher.UI.Util;
 using SevenZip;
 

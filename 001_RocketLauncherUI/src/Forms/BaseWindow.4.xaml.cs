@@ -10,15 +10,9 @@ using System.IO;
 using System.Diagnostics;
 using RocketLauncher.UI.Ini;
 using RocketLauncher.UI.Util;
-using RocketLauncher.UI.Context;
 using RocketLauncher.UI.Database;
-using RocketLauncher.UI.Input;
-using RocketLauncher.UI.KeyboardAudit;
 using RocketLauncher.UI.Entity;
-using RocketLauncher.UI.Logger;
-using RocketLauncher.UI.Service;
 using System.Collections.ObjectModel;
-using RocketLauncher.UI.Processor;
 using WF = System.Windows.Forms;
 using Microsoft.Win32;
 using RocketLauncher.UI.Util.Framework;
@@ -31,7 +25,6 @@ using log4net;
 using log4net.Core;
 using System.Windows.Input.StylusPlugIns;
 using System.Windows.Automation;
-using RocketLauncher.UI.Output;
 using System.Xml.Serialization;
 
 namespace RocketLauncher.UI.Forms

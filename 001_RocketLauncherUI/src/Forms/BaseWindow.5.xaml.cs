@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using RocketLauncher.UI.Bezel;
 using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
@@ -20,9 +19,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
 using log4net;
-using RocketLauncher.UI.Profile;
-using RocketLauncher.UI.Service;
-using System.Data.SQLite;
 using System.Management;
 using System.Xml.XPath;
 

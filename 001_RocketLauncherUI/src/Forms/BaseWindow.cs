@@ -1,4 +1,3 @@
-using RocketLauncher.UI.Controls.DataGridTextColumns;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
 using RocketLauncher.UI.Ini;

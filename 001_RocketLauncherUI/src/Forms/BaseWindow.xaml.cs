@@ -9,9 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using System.ComponentModel;
-using System.Data.SQLite;
 using System.Collections.ObjectModel;
-using RocketLauncher.UI.Team;
 using RocketLauncher.UI.Entity;
 using RocketLauncher.UI.Util;
 using RocketLauncher.UI.Ini;
@@ -19,7 +17,6 @@ using RocketLauncher.UI.Controls;
 using System.ServiceModel.Syndication;
 using System.ServiceModel.Web;
 using System.Runtime.Serialization.Json;
-using TrinetNtfs.Win;
 
 namespace RocketLauncher.UI.Forms
 {
