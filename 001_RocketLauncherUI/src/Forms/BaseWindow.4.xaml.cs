@@ -10,15 +10,9 @@ using System.IO;
 using System.Diagnostics;
 using RocketLauncher.UI.Ini;
 using RocketLauncher.UI.Util;
-using RocketLauncher.UI.Context;
 using RocketLauncher.UI.Database;
-using RocketLauncher.UI.Input;
-using RocketLauncher.UI.KeyboardAudit;
 using RocketLauncher.UI.Entity;
-using RocketLauncher.UI.Logger;
-using RocketLauncher.UI.Service;
 using System.Collections.ObjectModel;
-using RocketLauncher.UI.Processor;
 using WF = System.Windows.Forms;
 using Microsoft.Win32;
 using RocketLauncher.UI.Util.Framework;
@@ -31,7 +25,6 @@ using log4net;
 using log4net.Core;
 using System.Windows.Input.StylusPlugIns;
 using System.Windows.Automation;
-using RocketLauncher.UI.Output;
 using System.Xml.Serialization;
 
 namespace RocketLauncher.UI.Forms
@@ -124,6 +117,126 @@ namespace RocketLauncher.UI.Forms
             // starts, so a system change during the audit does not affect it.
             GameAuditor auditor = new GameAuditor(selectedSystemName, gameList.getGameList(false));
             auditor.auditSystem(auditResult, 0, 1);
+        }
+
+        private BackgroundWorker fullAuditWorker = null;
+
+        private void FullAuditCheckAll(object sender, RoutedEventArgs e)
+        {
+            foreach (SystemXml system in systems_audit_list)
+            {
+                system.selected = true;
+            }
+        }
+
+        private void FullAuditUncheck(object sender, RoutedEventArgs e)
+        {
+            foreach (SystemXml system in systems_audit_list)
+            {
+                system.selected = false;
+            }
+        }
+
+        private void FullAudit(object sender, RoutedEventArgs e)
+        {
+            // The checked systems are taken when the audit starts, so checking or unchecking a
+            // system while it runs does not change what is audited.
+            List<SystemXml> systemsToAudit = new List<SystemXml>();
+            foreach (SystemXml system in systems_audit_list)
+            {
+                if (system.selected) systemsToAudit.Add(system);
+            }
+            if (systemsToAudit.Count == 0)
+            {
+                System.Windows.MessageBox.Show("You didn't select any system to audit", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
+
+            setFullAuditGamesComponentsEnabled(false);
+            auditResult.clear();
+            auditResult.mainmessage = "Running Full Audit...";
+            txtFullAuditResult.Text = "";
+
+            fullAuditWorker = new BackgroundWorker();
+            fullAuditWorker.WorkerSupportsCancellation = true;
+            fullAuditWorker.DoWork +=
+                fullAuditWorker_DoWork;
+            fullAuditWorker.RunWorkerCompleted +=
+                fullAuditWorker_RunWorkerCompleted;
+
+            fullAuditWorker.RunWorkerAsync(systemsToAudit);
+        }
+
+        private void CancelFullAudit(object sender, RoutedEventArgs e)
+        {
+            if (fullAuditWorker != null && fullAuditWorker.IsBusy)
+            {
+                auditResult.mainmessage = "Cancelling Full Audit...";
+                fullAuditWorker.CancelAsync();
+            }
+        }
+
+        private void fullAuditWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            List<SystemXml> systemsToAudit = (List<SystemXml>)e.Argument;
+            for (int i = 0; i < systemsToAudit.Count; i++)
+            {
+                // A cancel takes effect between systems. The system being audited is finished
+                // first.
+                if (worker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                SystemXml system = systemsToAudit[i];
+                system.errorMessage = "";
+                try
+                {
+                    // Each system is audited against its own game list, read from the database
+                    // like the single system audit does.
+                    GameXmlList systemGameList = new GameXmlList(frontendFolder, system.name);
+                    ObservableCollection<GameXml> games = systemGameList.getGameList(true);
+                    full_gameauditor = new GameAuditor(system.name, games);
+                    full_gameauditor.auditSystem(auditResult, i, systemsToAudit.Count);
+
+                    system.games = games;
+                    system.updateAuditFields();
+                    system.auditRan = true;
+                    auditResult.nrfoundFull += system.gamesFound;
+                    auditResult.totalnrFull += system.gameCount;
+                }
+                catch (Exception ex)
+                {
+                    // An error stops only this system. It shows in the system's row and the audit
+                    // goes on with the next one.
+                    logger.Error("Error thrown during Full Audit of " + system.name, ex);
+                    system.errorMessage = ex.Message;
+                }
+            }
+        }
+
+        private void fullAuditWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Cancelled)
+            {
+                auditResult.mainmessage = "Full Audit Cancelled";
+            }
+            else if (e.Error != null)
+            {
+                auditResult.mainmessage = "Error thrown during Full Audit";
+                logger.Error("Error thrown during Full Audit", e.Error);
+            }
+            else
+            {
+                auditResult.mainmessage = "Full Audit Finished";
+                auditResult.detail_message = "Found " + auditResult.nrfoundFull + " of " + auditResult.totalnrFull + " roms";
+                txtFullAuditResult.Text = auditResult.detail_message;
+            }
+            full_gameauditor = null;
+            fullAuditWorker = null;
+            // The controls are re-enabled on every outcome, as after a single system audit.
+            setFullAuditGamesComponentsEnabled(true);
         }
 
         private void Audit_LoadingRow(object sender, DataGridRowEventArgs e)
@@ -398,6 +511,39 @@ namespace RocketLauncher.UI.Forms
             if (RLUIini.minimizetosystray && ni != null) ni.Visible = false;
         }
 
+        /// <summary>
+        /// Puts back the start-minimized options of the keymapper programs to the values they had
+        /// before the Keymapper tab changed them. Only an original that was saved is written back.
+        /// </summary>
+        private void resetKeymapperIniFilesToOriginal()
+        {
+            // Xpadder.ini [Options] StartMinimized
+            string xpadderExecutablePath = generalRLini.xpadderPath;
+            if (xpadder_minimize_original != null && xpadderExecutablePath != null && xpadderExecutablePath.Length > 0)
+            {
+                if (FileUtils.isRelativePath(xpadderExecutablePath)) xpadderExecutablePath = FileUtils.getFullPathFromRelative(RLUIini.rlfolder, xpadderExecutablePath);
+                string configFilePath = new FileInfo(xpadderExecutablePath).DirectoryName + "\\Xpadder.ini";
+                if (File.Exists(configFilePath))
+                {
+                    IniFile ini = new IniFile(configFilePath);
+                    ini.IniUpdateValue("Options", "StartMinimized", xpadder_minimize_original);
+                }
+            }
+
+            // JoyToKey.ini [LastStatus] StartIconified
+            string joyToKeyExecutablePath = generalRLini.joytokeyPath;
+            if (joytokey_minimize_original != null && joyToKeyExecutablePath != null && joyToKeyExecutablePath.Length > 0)
+            {
+                if (FileUtils.isRelativePath(joyToKeyExecutablePath)) joyToKeyExecutablePath = FileUtils.getFullPathFromRelative(RLUIini.rlfolder, joyToKeyExecutablePath);
+                string configFilePath = new FileInfo(joyToKeyExecutablePath).DirectoryName + "\\JoyToKey.ini";
+                if (File.Exists(configFilePath))
+                {
+                    IniFile ini = new IniFile(configFilePath);
+                    ini.IniUpdateValue("LastStatus", "StartIconified", joytokey_minimize_original);
+                }
+            }
+        }
+
         private void SelectPreviousSystem(object sender, RoutedEventArgs e)
         {
             // This toggles selection: from GLOBAL it returns to the last real system, and from any
@@ -480,6 +626,32 @@ namespace RocketLauncher.UI.Forms
             }
         }
 
+        private void SaveRomMappingProfile(object sender, RoutedEventArgs e)
+        {
+            // First save the existing Rom Mapping config
+            Microsoft.Win32.SaveFileDialog sfd = new Microsoft.Win32.SaveFileDialog();
+            sfd.DefaultExt = ".ini";
+            sfd.Filter = "Ini File|*.ini";
+            if (sfd.ShowDialog() == true)
+            {
+                String filename = sfd.FileName;
+                RLini.copyRomMappingOptions(filename);
+            }
+        }
+
+        private void LoadRomMappingProfile(object sender, RoutedEventArgs e)
+        {
+            // Add a confirmation
+            if (System.Windows.MessageBox.Show("This will replace all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                String filename = findFile(main_folder, ".ini", "Ini File|*.ini", main_folder, false);
+                if (filename != null && filename.Length > 0)
+                {
+                    RLini.loadRomMappingOptions(filename, true);
+                }
+            }
+        }
+
         private void CopyGlobalMG(object sender, RoutedEventArgs e)
         {
             // Add a confirmation
@@ -491,6 +663,19 @@ namespace RocketLauncher.UI.Forms
                 if (!isGlobalSystem && File.Exists(filename))
                 {
                     RLini.loadMultiGameOptions(filename, false);
+                }
+            }
+        }
+
+        private void CopyGlobalRomMapping(object sender, RoutedEventArgs e)
+        {
+            // Add a confirmation
+            if (System.Windows.MessageBox.Show("This will replace all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                String filename = settings_folder + "\\Global RocketLauncher.ini";
+                if (!isGlobalSystem && File.Exists(filename))
+                {
+                    RLini.loadRomMappingOptions(filename, false);
                 }
             }
         }
@@ -517,6 +702,19 @@ namespace RocketLauncher.UI.Forms
                 if (!isGlobalSystem && File.Exists(filename))
                 {
                     RLini.loadFadeBarOptions(filename, false);
+                }
+            }
+        }
+
+        private void CopyGlobalFadeInfo(object sender, RoutedEventArgs e)
+        {
+            // Add a confirmation
+            if (System.Windows.MessageBox.Show("This will replace all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                String filename = settings_folder + "\\Global RocketLauncher.ini";
+                if (!isGlobalSystem && File.Exists(filename))
+                {
+                    RLini.loadFadeInfoOptions(filename, false);
                 }
             }
         }
@@ -993,6 +1191,147 @@ namespace RocketLauncher.UI.Forms
             {
                 System.Windows.MessageBox.Show("No Emulator selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
+        }
+
+        /// <summary>
+        /// Starts the emulator on its own, without a game. The GUI path is started when one is
+        /// set, otherwise the emulator executable. Returns false when nothing was started.
+        /// </summary>
+        public static bool LaunchEmulator(Emulator emu)
+        {
+            String emuPath = (emu.guipath != null && emu.guipath.Trim().Length > 0) ? emu.guipath : emu.path;
+            if (emuPath == null || emuPath.Trim().Length == 0)
+            {
+                System.Windows.MessageBox.Show("Selected emulator doesn't have a path set", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
+            // Relative emulator paths are resolved with rlfolder as the base, as in openEmuFolder.
+            if (FileUtils.isRelativePath(emuPath))
+            {
+                emuPath = FileUtils.getFullPathFromRelative(RLUIini.rlfolder, emuPath);
+            }
+            if (!File.Exists(emuPath))
+            {
+                System.Windows.MessageBox.Show("Emulator not found in " + emuPath, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
+            try
+            {
+                ProcessStartInfo emupsi = new ProcessStartInfo();
+                emupsi.FileName = emuPath;
+                emupsi.WorkingDirectory = Path.GetDirectoryName(emuPath);
+                Process.Start(emupsi);
+            }
+            catch (Exception ex)
+            {
+                logger.Error("Error launching emulator " + emu.name, ex);
+                System.Windows.MessageBox.Show("Error launching emulator - " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
+            }
+            return true;
+        }
+
+        private void EditInis(object sender, RoutedEventArgs e)
+        {
+            Module mod = getSelectedEmulatorModule();
+            if (mod != null)
+            {
+                StartEditingGlobalInis(mod);
+            }
+        }
+
+        private void EditSystemInis(object sender, RoutedEventArgs e)
+        {
+            Module mod = getSelectedEmulatorModule();
+            if (mod != null)
+            {
+                StartEditingSystemInis(mod);
+            }
+        }
+
+        /// <summary>
+        /// Returns the module of the single emulator selected on the Emulators tab, or null after
+        /// telling the user why there is none.
+        /// </summary>
+        private Module getSelectedEmulatorModule()
+        {
+            if (grdEmulators != null && grdEmulators.SelectedItems != null && grdEmulators.SelectedItems.Count == 1 && grdEmulators.SelectedItem is Emulator)
+            {
+                Emulator emu = (Emulator)grdEmulators.SelectedItem;
+                string moduleFullPath = emu.getModuleFullPath();
+                if (!File.Exists(moduleFullPath))
+                {
+                    System.Windows.MessageBox.Show("Module " + moduleFullPath + " couldn't be found", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return null;
+                }
+
+                string emuModulesPath = generalRLini.modulespath;
+                if (FileUtils.isRelativePath(emuModulesPath))
+                {
+                    emuModulesPath = FileUtils.getFullPathFromRelative(main_folder, emuModulesPath);
+                }
+                //Get the module list straight from the Modules folder
+                ModuleLister.getInstance().getModuleListing(emuModulesPath, false, false, true, RLUIini.hideincompletemodules, null);
+                Module mod = ModuleLister.getInstance().getModuleByFullPath(moduleFullPath);
+                if (mod == null)
+                {
+                    System.Windows.MessageBox.Show("Module " + moduleFullPath + " couldn't be found", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                return mod;
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("No Emulator selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Opens the module settings editor on the module's global ini, in the context of the
+        /// selected system.
+        /// </summary>
+        public void StartEditingGlobalInis(Module mod)
+        {
+            startEditingInis(mod, true);
+        }
+
+        /// <summary>
+        /// Opens the module settings editor on the selected system's ini of the module.
+        /// </summary>
+        public void StartEditingSystemInis(Module mod)
+        {
+            if (isGlobalSystem)
+            {
+                System.Windows.MessageBox.Show("Select a system first, GLOBAL has no system settings", "Information", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
+            startEditingInis(mod, false);
+        }
+
+        private void startEditingInis(Module mod, bool globalIni)
+        {
+            String selectedSystem = getSelectedSystem();
+            IsdValidator validator = new IsdValidator(mod);
+            if (!validator.IsdExists())
+            {
+                System.Windows.MessageBox.Show("Module doesn't have an associated ISD file", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
+            if (validator.getIniFileForSystem(globalIni ? "GLOBAL" : selectedSystem) == null)
+            {
+                System.Windows.MessageBox.Show("Module doesn't have " + (globalIni ? "global" : "system") + " settings", "Information", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
+
+            // The editor lists the system's games for its Rom Settings tab, so the game list must
+            // belong to the selected system. GLOBAL has no games.
+            if (!isGlobalSystem && (gameList.system == null || gameList.system != selectedSystem))
+            {
+                gameList = new GameXmlList(frontendFolder, selectedSystem);
+            }
+            ModuleIniFileEditor editor = new ModuleIniFileEditor(globalIni, selectedSystem, mod, isGlobalSystem ? null : gameList);
+            editor.Owner = this;
+            editor.ShowDialog();
         }
     }
 }

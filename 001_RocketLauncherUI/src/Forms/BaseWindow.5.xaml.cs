@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using RocketLauncher.UI.Bezel;
 using RocketLauncher.UI.Controls;
 using RocketLauncher.UI.Database;
 using RocketLauncher.UI.Entity;
@@ -20,9 +19,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
 using log4net;
-using RocketLauncher.UI.Profile;
-using RocketLauncher.UI.Service;
-using System.Data.SQLite;
 using System.Management;
 using System.Xml.XPath;
 
@@ -128,6 +124,51 @@ namespace RocketLauncher.UI.Forms
             if (sysName.CompareTo("GLOBAL") != 0)
             {
                 launchGame(sysName, "DUMMY", mode);
+            }
+        }
+        private void TestFade(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade");
+        }
+        private void TestFade7z(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade7z");
+        }
+        private void TestFadeSystem(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade");
+        }
+        private void TestFade7zSystem(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m fade7z");
+        }
+        private void TestPause(object sender, RoutedEventArgs e)
+        {
+            LaunchDummyGameTest("-m pause");
+        }
+        private void ViewSystemNotes(object sender, RoutedEventArgs e)
+        {
+            SystemNotesForm form = new SystemNotesForm(getSelectedSystem());
+            form.Owner = this;
+            form.ShowDialog();
+        }
+        private void LaunchFrontend(object sender, RoutedEventArgs e)
+        {
+            string fePath = frontendsini.getActiveFrontendFullPath();
+            if (fePath == null || fePath.Length == 0)
+            {
+                MessageBox.Show("You don't have an active frontend defined, please configure it in the RLUI tab", ("Error"), MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            else if (!File.Exists(fePath))
+            {
+                MessageBox.Show("Frontend not found in " + fePath, ("Error"), MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            else
+            {
+                ProcessStartInfo fepsi = new ProcessStartInfo();
+                fepsi.FileName = fePath;
+                fepsi.WorkingDirectory = Path.GetDirectoryName(fePath);
+                Process.Start(fepsi);
             }
         }
         private void ExportSystemAudit(object sender, RoutedEventArgs e)
@@ -485,31 +526,6 @@ namespace RocketLauncher.UI.Forms
             }
         }
 
-        /// <summary>
-        /// Walks the visual tree depth-first and yields each match before its own descendants.
-        /// depObj itself is never yielded, a null root yields nothing, and the walk is lazy, so the
-        /// tree is read as the caller enumerates.
-        /// </summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject depObj) where T : DependencyObject
-        {
-            if (depObj != null)
-            {
-
-                for (int i = 0; i < VisualTreeHelper.GetChildrenCount(depObj); i++)
-                {
-                    DependencyObject child = VisualTreeHelper.GetChild(depObj, i);
-                    if (child != null && child is T)
-                    {
-                        yield return (T)child;
-                    }
-
-                    foreach (T childOfChild in FindVisualChildren<T>(child)) {
-                        yield return childOfChild;
-                    }
-                }
-            }
-        }
-        
         private void setupPopups(object sender, RoutedEventArgs e)
         {
             setPopupVisibility(false);

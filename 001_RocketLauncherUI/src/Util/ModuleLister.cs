@@ -4,13 +4,15 @@ using System.Security.Cryptography;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using RocketLauncher.UI.Entity;
-using RocketLauncher.UI.SystemListers;
+using Module = RocketLauncher.UI.Entity.Module;
 using System.Text;
 using log4net;
 using System.Collections.ObjectModel;
 using RocketLauncher.UI.Ini;
 using System.Linq;
 using System.Reflection;
+using RocketLauncher.Utils.Module;
+using RocketLauncher.Utils.Util;
 
 namespace RocketLauncher.UI.Util
 {
