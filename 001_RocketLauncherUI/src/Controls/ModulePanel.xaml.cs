@@ -330,6 +330,11 @@ namespace RocketLauncher.UI.Controls
 
         private void Modules_LoadingRow(object sender, DataGridRowEventArgs e)
         {
+            // Rows are recycled, so a module can load a row more than once; the handler is
+            // removed before it is added so each module notifies Module_PropertyChanged once.
+            Module mod = (Module)e.Row.Item;
+            mod.PropertyChanged -= Module_PropertyChanged;
+            mod.PropertyChanged += Module_PropertyChanged;
         }
 
         private void OpenModuleFolder(object sender, RoutedEventArgs e)
