@@ -114,6 +114,7 @@ namespace RocketLauncher.UI.Ini
             _feGuidesLabels = (fileexists) ? inif.IniReadValue(pluginname, "Guides_Labels") : "";
             _feManualsLabels = (fileexists) ? inif.IniReadValue(pluginname, "Manuals_Labels") : "";
             _feVideosLabels = (fileexists) ? inif.IniReadValue(pluginname, "Videos_Labels") : "";
+            _feDiscArtworkLabel = (fileexists) ? inif.IniReadValue(pluginname, "Disc_Artwork_Label") : "";
 
             NotifyPropertyChanged("feLogoLabels");
             NotifyPropertyChanged("feArtworkLabels");
@@ -122,6 +123,7 @@ namespace RocketLauncher.UI.Ini
             NotifyPropertyChanged("feGuidesLabels");
             NotifyPropertyChanged("feManualsLabels");
             NotifyPropertyChanged("feVideosLabels");
+            NotifyPropertyChanged("feDiscArtworkLabel");
         }
 
         /// <summary>
@@ -141,6 +143,7 @@ namespace RocketLauncher.UI.Ini
             if (feGuidesLabels.CompareTo(newval) != 0) feGuidesLabels = newval;
             if (feManualsLabels.CompareTo(newval) != 0) feManualsLabels = newval;
             if (feVideosLabels.CompareTo(newval) != 0) feVideosLabels = newval;
+            if (feDiscArtworkLabel.CompareTo(newval) != 0) feDiscArtworkLabel = newval;
         }
 
         /// <summary>
@@ -308,6 +311,28 @@ namespace RocketLauncher.UI.Ini
                     _feVideosLabels = value;
                     inif.IniWriteValue(pluginname, "Videos_Labels", feVideosLabels);
                     NotifyPropertyChanged("feVideosLabels");
+                }
+            }
+        }
+
+        private string _feDiscArtworkLabel = "";
+        /// <summary>
+        /// The Disc Change artwork label; empty stands for the plugin's default
+        /// (DatabasePlugin.getDefaultDiscChangeArtworkLabel).
+        /// </summary>
+        public string feDiscArtworkLabel
+        {
+            get
+            {
+                return _feDiscArtworkLabel;
+            }
+            set
+            {
+                if (value != null && _feDiscArtworkLabel != value)
+                {
+                    _feDiscArtworkLabel = value;
+                    inif.IniWriteValue(pluginname, "Disc_Artwork_Label", feDiscArtworkLabel);
+                    NotifyPropertyChanged("feDiscArtworkLabel");
                 }
             }
         }
