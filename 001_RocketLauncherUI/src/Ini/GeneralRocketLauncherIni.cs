@@ -2178,7 +2178,7 @@ namespace RocketLauncher.UI.Ini
             if (winipacPath.CompareTo(defaultValue = ini.GetSetting("Keyboard Encoder", "WinIPAC_Path")) != 0)
                 winipacPath = defaultValue;
 
-            if (ultramapPath.CompareTo(defaultValue = ini.GetSetting("Ultramap", "UltraMap_Path")) != 0)
+            if (ultramapPath.CompareTo(defaultValue = ini.GetSetting("Ultimarc", "UltraMap_Path")) != 0)
                 ultramapPath = defaultValue;
 
             if (pauseHiToTextPath.CompareTo(defaultValue = ini.GetSetting("Pause", "Pause_HiToText_Path")) != 0)
