@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 // General information about the assembly. The main window shows the file version in its title.
@@ -12,6 +13,9 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyCulture("")]
 
 [assembly: ComVisible(false)]
+
+// The tests read the built-in default ini files (Properties.Resources is internal).
+[assembly: InternalsVisibleTo("RocketLauncher.Tests")]
 
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
