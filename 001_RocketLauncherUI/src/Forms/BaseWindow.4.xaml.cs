@@ -1026,6 +1026,7 @@ namespace RocketLauncher.UI.Forms
                 // Raised after the reset so controls bound to logginglevel re-read the reset
                 // value.
                 OnPropertyChanged(new PropertyChangedEventArgs("logginglevel"));
+                OnPropertyChanged(new PropertyChangedEventArgs("defaultplugin"));
             }
         }
 
@@ -1035,6 +1036,7 @@ namespace RocketLauncher.UI.Forms
             if (System.Windows.MessageBox.Show("This will reset all the settings on the current tab, are you sure you want to proceed?", "Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
                 generalRLini.resetThirdPartyToGlobal();
+                OnPropertyChanged(new PropertyChangedEventArgs("keymapperFEProfile"));
             }
         }
 

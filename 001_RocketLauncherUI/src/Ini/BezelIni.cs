@@ -404,7 +404,7 @@ namespace RocketLauncher.UI.Ini
             {
                 bool changed = false;
                 IniFile source = new IniFile(sourceFileName);
-                IniParser sourceparser = new IniParser(filename);
+                IniParser sourceparser = new IniParser(sourceFileName);
                 List<string> keyssource;
                 List<string> keystarget;
                 string[] sectionsICSource = sourceparser.EnumSections();

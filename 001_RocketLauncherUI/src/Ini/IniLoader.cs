@@ -98,6 +98,8 @@ namespace RocketLauncher.UI.Ini
                             else
                             {
                                 dupeSections.Add(section);
+                                // Keys of the repeated section join the first one of that name.
+                                iniSection = ini_data[section];
                                 String filetext = (iniFilePath != null && iniFilePath.Length > 0) ? "(" + iniFilePath + ")" : "";
                                 String text = "Section " + section + " is duplicated on the ini file " + filetext;
                                 logger.Error(text);

@@ -278,7 +278,7 @@ namespace RocketLauncher.UI.Ini
                 pdfpagelayout = settingpdfpagelayout;
 
             var settingmonitorCurrent = pausemonitor;
-            var settingmonitor = isgmGlobal ? resources.GetSetting("General Options", "Pause_Screen_Rotation_Angle") : USE_GLOBAL;
+            var settingmonitor = isgmGlobal ? resources.GetSetting("General Options", "Pause_Monitor") : USE_GLOBAL;
             if (settingmonitorCurrent.CompareTo(settingmonitor) != 0)
                 pausemonitor = settingmonitor;
 

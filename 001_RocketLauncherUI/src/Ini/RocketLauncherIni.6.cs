@@ -241,8 +241,8 @@ namespace RocketLauncher.UI.Ini
 			_fadebarwindowradius = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Window_Radius") : "";
 			_fadebarwindowmargin = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Window_Margin") : "";			
 			_fadebarwindowhatchstyle = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Window_Hatch_Style") : "";
-			_fadebarwindowX = fileexists ? inif.IniReadValue("Fade", " Fade_Bar_Window_X") : "";
-			_fadebarwindowY = fileexists ? inif.IniReadValue("Fade", " Fade_Bar_Window_Y") : "";
+			_fadebarwindowX = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Window_X") : "";
+			_fadebarwindowY = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Window_Y") : "";
 
 			_fadebarback = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Back") : "";
 			_fadebarbackcolor = fileexists ? inif.IniReadValue("Fade", "Fade_Bar_Back_Color") : "";

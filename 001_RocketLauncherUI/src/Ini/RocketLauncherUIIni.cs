@@ -886,9 +886,11 @@ namespace RocketLauncher.UI.Ini
             NotifyPropertyChanged("moduleeditorpath");
             NotifyPropertyChanged("auditlistexporter");
             NotifyPropertyChanged("enablewebservice");
+            NotifyPropertyChanged("webserviceport");
             NotifyPropertyChanged("lastupdatedate");
             NotifyPropertyChanged("lastupdatehash");
             NotifyPropertyChanged("userhash");
+            NotifyPropertyChanged("ignorecrc");
             // Full path manipulation after all Notify changes
             if (!FileUtils.isRelativePath(_rlfolder))
             {
