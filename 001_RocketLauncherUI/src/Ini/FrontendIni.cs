@@ -104,6 +104,18 @@ namespace RocketLauncher.UI.Ini
             logger.Debug("Frontends ini file path is " + filename);
             readIniValues();
 
+            // The active frontend picks its database plugin and hands it the frontend path. If no
+            // plugin matches, the default plugin stays current and the user is warned.
+            try
+            {
+                setActiveFrontend(_activefrontend);
+            }
+            catch (Exception e)
+            {
+                logger.Error(e.Message, e);
+                WarningBucket.getInstance().addWarning(e.Message);
+            }
+
             loadRLUIPlugins();
             loadRLPlugins();
         }
@@ -194,8 +206,8 @@ namespace RocketLauncher.UI.Ini
                     _defaultfrontend = "RocketLauncherUI";
                 }
 
-                // Only the flags are set here. The current database plugin changes only through
-                // the activefrontend setter.
+                // Only the flags are set here. The constructor then makes the frontend's database
+                // plugin the current one.
                 _activefrontend = _defaultfrontend;
 
                 // setDefaultFrontend reads the property, so _defaultfrontend must be assigned
