@@ -29,10 +29,11 @@ namespace RocketLauncher.UI.Database {
     protected static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
     /// <summary>
-    /// Length of the system database file that last filled currentGamesList; loadGamesDefault
-    /// re-parses only when it differs or the cached list is empty.
+    /// Path and length of the system database file that last filled currentGamesList;
+    /// loadGamesDefault re-parses only when either differs or the cached list is empty.
     /// </summary>
     private long filesize = 0;
+    private String filepath = null;
 
     /// <summary>
     /// Cache returned by loadGamesDefault; it is replaced as a whole, never edited in place.
@@ -540,10 +541,12 @@ namespace RocketLauncher.UI.Database {
       String system_database_filepath = getSystemDBFullPath(system);
       if(File.Exists(system_database_filepath)) {
         FileInfo fi = new FileInfo(system_database_filepath);
-        // The cached list is returned when it is non-empty and the file length is unchanged.
-        if(currentGamesList.Count == 0 || filesize != fi.Length) {
+        // The cached list is returned when it is non-empty and the file and its length are
+        // unchanged.
+        if(currentGamesList.Count == 0 || filesize != fi.Length || filepath != system_database_filepath) {
           List<GameXml> gameXml = new List<GameXml>();
           filesize = fi.Length;
+          filepath = system_database_filepath;
           XmlReaderSettings settings = new XmlReaderSettings();
           settings.IgnoreWhitespace = true;
           settings.IgnoreComments = true;

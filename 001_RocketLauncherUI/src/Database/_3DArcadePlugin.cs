@@ -55,7 +55,7 @@ namespace RocketLauncher.UI.Database {
               if(!systems.Contains(system)) {
                 systems.Add(system);
                 // Only first occurrences are mapped; duplicate display names only raise a warning.
-                new_to_old_system_names.Add(system, splitLine[2]);
+                new_to_old_system_names[system] = splitLine[2];
               }
               else duplicateSystemFound(system);
             }
@@ -80,7 +80,7 @@ namespace RocketLauncher.UI.Database {
 
           // The lists ini maps the raw system name to one or more "|"-separated format tags. Each
           // tag names an .atf file under cfg\lists and an ini section with field indexes.
-          String fieldMappings = listsLoader.GetIniValue("Remapping", old_system_name, null);
+          String fieldMappings = listsLoader.GetIniValue("Remapping", old_system_name, "");
           fieldMappings = fieldMappings.Trim().Length == 0 ? old_system_name : fieldMappings;
           String[] formatsArray = fieldMappings.Split(new char[] { '|' });
           foreach(String entry in formatsArray) {
