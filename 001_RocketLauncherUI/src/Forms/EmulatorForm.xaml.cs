@@ -60,7 +60,7 @@ namespace RocketLauncher.UI.Forms
         }
         /// <summary>
         /// Bound OneWay to txtName, so typing never changes emu.name; btOk_Click reads txtName.Text
-        /// instead.
+        /// and sets it.
         /// </summary>
         public string emulatorName { get {
                 return emu.name;
@@ -153,6 +153,7 @@ namespace RocketLauncher.UI.Forms
             {
                 // Emu name should be ok for saving, make sure we set cancelled to false.
                 cancelled = false;
+                emu.name = emuname;
                 // Only new emulators get their module made relative to the modules folder plus
                 // emu.name here; existing emulators are converted in findModule instead.
                 if (newEmu)
@@ -175,7 +176,7 @@ namespace RocketLauncher.UI.Forms
                     }
                 }
 
-                // The typed name is stored in description; emu.name is not changed here.
+                // The typed name is the emulator's name and description.
                 emu.description = emuname;
                 // cancelled is already false, so Window_Closing_1 shows no confirmation.
                 this.Close();

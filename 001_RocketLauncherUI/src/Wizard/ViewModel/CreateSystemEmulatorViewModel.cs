@@ -92,10 +92,10 @@ namespace RocketLauncher.UI.Wizard.ViewModel
             //we check that it does not exist in global emulators list, as it will be created there anyway
             if (Data.newEmulator != null)
             {
-                // With addEmulatorToSystem, the file is settings_folder + systemName +
+                // With addEmulatorToSystem, the file is settings_folder + "\" + systemName +
                 // "\Emulators.ini". Otherwise it is settings_folder + "\Global Emulators.ini".
                 // systemName comes from the name page.
-                string fileName = (Data.addEmulatorToSystem == true ? Data.systemName + "\\Emulators.ini" : "\\Global Emulators.ini");
+                string fileName = (Data.addEmulatorToSystem == true ? "\\" + Data.systemName + "\\Emulators.ini" : "\\Global Emulators.ini");
 
                 string file = BaseWindow.settings_folder + fileName;
                 
