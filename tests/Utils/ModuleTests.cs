@@ -19,26 +19,26 @@ namespace RocketLauncher.Tests.Utils
 
         private string Module(string mcrcLine)
         {
-            return Write("Emu.ahk", mcrcLine + "\nmId := \"42\"\n; header\nStartModule()\n  Run(\"emu.exe\")  \n\nExitModule()\n");
+            return Write("Emu.ahk", mcrcLine + "\nmId = 42\n; header\nStartModule()\n  Run(\"emu.exe\")  \n\nExitModule()\n");
         }
 
         [Fact]
         public void ChecksModuleCRCOverBodyAndId()
         {
-            string body = "Run(\"emu.exe\")" + NL + "ExitModule()" + NL + "mId := \"42\"" + NL;
-            string good = Module("MCRC := \"" + Crc(body).ToLower() + "\"");
+            string body = "Run(\"emu.exe\")" + NL + "ExitModule()" + NL + "mId = 42" + NL;
+            string good = Module("MCRC = " + Crc(body).ToLower());
             ModuleUtil mu = new ModuleUtil();
 
             Assert.Equal(1, mu.checkModuleCRC(good, "", true));
             Assert.Equal(Crc(body), mu.calculateModuleCRC(good, true));
-            Assert.Equal(0, mu.checkModuleCRC(Module("MCRC := \"1234ABCD\""), null, true));
+            Assert.Equal(0, mu.checkModuleCRC(Module("MCRC = 1234ABCD"), null, true));
         }
 
         [Fact]
         public void ChecksLibraryCRCAfterHeaderOrAgainstGivenCRC()
         {
             string libCrc = Crc("foo()" + NL + "{" + NL + "}" + NL);
-            string lib = Write("Lib.ahk", "; Library\nMCRC := \"" + libCrc + "\"\nfoo()\n{\n}\n");
+            string lib = Write("Lib.ahk", "; Library\nMCRC = " + libCrc + "\nfoo()\n{\n}\n");
             string isd = Write("Emu.isd", "<INISCHEMA>\n  <x/>\n</INISCHEMA>\n");
             string isdCrc = Crc("<INISCHEMA>" + NL + "<x/>" + NL + "</INISCHEMA>" + NL);
             ModuleUtil mu = new ModuleUtil();

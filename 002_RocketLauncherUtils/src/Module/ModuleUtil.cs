@@ -74,31 +74,31 @@ namespace RocketLauncher.Utils.Module
                 {
                     if(calcCRC && lineTrim.ToUpper().StartsWith("MCRC"))
                     {
-                        int sep = lineTrim.IndexOf(":=");
+                        int sep = lineTrim.IndexOf("=");
 
                         if (sep > 0)
                         {
                             string leftSide = lineTrim.Substring(0, sep).Trim();
-                            string rightSide = lineTrim.Substring(sep + 2).Trim();
+                            string rightSide = lineTrim.Substring(sep + 1).Trim();
 
-                            if (rightSide.Length > 0 && rightSide.StartsWith("\"") && rightSide.EndsWith("\""))
+                            if (rightSide.Length > 0)
                             {
-                                modCrc = rightSide.Replace("\"", "");
+                                modCrc = rightSide;
                             }
                         }
                     }
                     else if(isModule && lineTrim.ToUpper().StartsWith("MID"))
                     {
-                        int sep = lineTrim.IndexOf(":=");
+                        int sep = lineTrim.IndexOf("=");
 
                         if (sep > 0)
                         {
                             string leftSide = lineTrim.Substring(0, sep).Trim();
-                            string rightSide = lineTrim.Substring(sep + 2).Trim();
+                            string rightSide = lineTrim.Substring(sep + 1).Trim();
 
-                            if (rightSide.Length > 0 && rightSide.StartsWith("\"") && rightSide.EndsWith("\""))
+                            if (rightSide.Length > 0)
                             {
-                                modId = rightSide.Replace("\"", "");
+                                modId = rightSide;
                             }
                         }
                     }
@@ -126,7 +126,7 @@ namespace RocketLauncher.Utils.Module
             {
                 if (addIdFromModuleHeader)
                 {
-                    sb.AppendLine("mId := \"" + modId + "\"");
+                    sb.AppendLine("mId = " + modId);
                 }
             }
 
