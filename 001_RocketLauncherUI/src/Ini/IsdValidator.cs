@@ -707,14 +707,14 @@ namespace RocketLauncher.UI.Ini
 
                                                             string fileRealPath = value;
                                                             string fileExt = "";
-                                                            // The extension is taken from the last dot and keeps
-                                                            // the dot, so "game.exe" gives ".exe". A dot at
-                                                            // index 0 gives no extension. Schema extensions must
-                                                            // therefore include the dot and match case exactly.
+                                                            // The extension is the text after the last dot, so
+                                                            // "game.exe" gives "exe", the form FILEEXTENSION holds
+                                                            // (the editor's file filter puts "*." before it). A dot
+                                                            // at index 0 gives no extension. Case must match exactly.
                                                             int dotIndex = value.LastIndexOf('.');
                                                             if (dotIndex > 0)
                                                             {
-                                                                fileExt = value.Substring(dotIndex, value.Length - dotIndex);
+                                                                fileExt = value.Substring(dotIndex + 1);
                                                             }
 
                                                             if (keyType.CompareTo(INISCHEMAINIFILESECTIONKEYKEYTYPE.URI.ToString()) == 0 && (value.ToUpper().StartsWith("HTTP://") || value.ToUpper().StartsWith("STEAM://")))
