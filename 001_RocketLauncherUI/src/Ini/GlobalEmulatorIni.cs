@@ -78,7 +78,7 @@ namespace RocketLauncher.UI.Ini
                             var rom_extension = ini.IniReadValue(section, "Rom_Extension");
                             var module = ini.IniReadValue(section, "Module");
                             var save_state_keys = ini.IniReadValue(section, "Pause_Save_State_Keys");
-                            var load_state_keys = ini.IniReadValue(section, "Pause_Save_State_Keys");
+                            var load_state_keys = ini.IniReadValue(section, "Pause_Load_State_Keys");
                             var guipath = ini.IniReadValue(section, "GUI_Path");
                             var configparams = ini.IniReadValue(section, "Config_Params");
                             var virtual_emulator = ini.IniReadValue(section, "Virtual_Emulator");

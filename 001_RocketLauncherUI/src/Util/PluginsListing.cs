@@ -29,12 +29,14 @@ namespace RocketLauncher.UI.Util
         }
 
         /// <summary>
-        /// One entry per folder in the Plugins folder of RocketLauncher, sorted by name. A missing
-        /// folder gives an empty list.
+        /// "Default" (the RocketLauncher plugin named by the database plugin) followed by one entry
+        /// per folder in the Plugins folder of RocketLauncher, sorted by name. A missing folder
+        /// gives only "Default".
         /// </summary>
         public static List<ComboBoxItemString> loadRLPlugins()
         {
             List<ComboBoxItemString> plugins = new List<ComboBoxItemString>();
+            plugins.Add(new ComboBoxItemString("Default", "Default"));
             String pluginsFolder = getRocketLauncherFolder() + "\\Plugins";
             if (Directory.Exists(pluginsFolder))
             {
