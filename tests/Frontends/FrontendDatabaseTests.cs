@@ -119,6 +119,31 @@ namespace RocketLauncher.Tests.Frontends
         }
 
         [Fact]
+        public void RenameDeleteAndCreateCarryTheLauncherFiles()
+        {
+            // The plugin as DatabasePluginManager makes it, on a RocketLauncher folder of the test.
+            DatabasePlugin plugin = new RocketLauncherUIPlugin(Path.Combine(Dir, "RL"));
+            plugin.setFrontendFilePath(RocketLauncherUIFrontend());
+            string[] files = { "Settings/{0}/Emulators.ini", "Media/Artwork/{0}/a.png", "Data/Statistics/{0}.ini", "Profiles/JoyToKey/{0}/{0}.cfg", "Profiles/AHK/{0}.ahk" };
+            foreach (string f in files) Write("RL/" + string.Format(f, "MAME"), "");
+            Write("RL/Media/Fonts/MAME/f.ttf", "");
+
+            plugin.renameSystem("MAME", "Arcade", "Arcade");
+            Assert.All(files, f => Assert.True(File.Exists(Path.Combine(Dir, "RL", string.Format(f, "Arcade"))), f));
+            Assert.True(File.Exists(Path.Combine(Dir, "RL/Media/Fonts/MAME/f.ttf")));
+            plugin.deleteSystem("Arcade", true);
+            Assert.All(files, f => Assert.False(File.Exists(Path.Combine(Dir, "RL", string.Format(f, "Arcade"))), f));
+            Assert.True(File.Exists(Path.Combine(Dir, "RL/Media/Fonts/MAME/f.ttf")));
+
+            // A new system of an old name starts without the old settings when asked to.
+            Write("RL/Settings/Old/Emulators.ini", "");
+            plugin.createSystem("Old", "Old", null, false);
+            Assert.True(Directory.Exists(Path.Combine(Dir, "RL/Settings/Old")));
+            plugin.createSystem("Old", "Old", null, true);
+            Assert.False(Directory.Exists(Path.Combine(Dir, "RL/Settings/Old")));
+        }
+
+        [Fact]
         public void GeneratedAndUploadedDatabasesHoldTheirGames()
         {
             DatabasePlugin plugin = Activate("RocketLauncherUI", RocketLauncherUIFrontend());

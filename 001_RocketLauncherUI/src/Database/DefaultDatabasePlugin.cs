@@ -437,7 +437,7 @@ namespace RocketLauncher.UI.Database {
       if(Directory.Exists(profiles + "\\JoyToKey\\" + systemName)) Directory.Delete(profiles + "\\JoyToKey\\" + systemName, true);      // JoyToKey Profile is a folder
       if(File.Exists(profiles + "\\JoyToKey\\" + systemName + "\\" + systemName + ".cfg")) File.Delete(profiles + "\\JoyToKey\\" + systemName + "\\" + systemName + ".cfg"); // The joytokey profile
       if(Directory.Exists(profiles + "\\AHK\\" + systemName)) Directory.Delete(profiles + "\\AHK\\" + systemName, true);             // AHK Profile is a folder
-      if(File.Exists(profiles + "\\AHK\\" + systemName + "\\" + systemName + ".ahk")) File.Delete(profiles + "\\AHK\\" + systemName + "\\" + systemName + ".ahk"); // Actual AHK profile
+      if(File.Exists(profiles + "\\AHK\\" + systemName + ".ahk")) File.Delete(profiles + "\\AHK\\" + systemName + ".ahk"); // Actual AHK profile
       if(Directory.Exists(profiles + "\\VJoy\\" + systemName)) Directory.Delete(profiles + "\\VJoy\\" + systemName, true);            // VJoy Profile is a folder
       // END
       // START SETTINGS
@@ -487,7 +487,7 @@ namespace RocketLauncher.UI.Database {
       String profiles = RLpath + "\\Profiles";
       FileUtils.renameFolder(profiles + "\\Xpadder\\" + old_system_name, profiles + "\\Xpadder\\" + new_system_name);     // Xpadder Profile is a folder
       FileUtils.renameFolder(profiles + "\\JoyToKey\\" + old_system_name, profiles + "\\JoyToKey\\" + new_system_name);      // JoyToKey Profile is a folder
-      FileUtils.renameFile(profiles + "\\JoyToKey\\" + old_system_name + "\\" + old_system_name + ".cfg", profiles + "\\JoyToKey\\" + new_system_name + ".cfg"); // The joytokey profile
+      FileUtils.renameFile(profiles + "\\JoyToKey\\" + new_system_name + "\\" + old_system_name + ".cfg", profiles + "\\JoyToKey\\" + new_system_name + "\\" + new_system_name + ".cfg"); // The joytokey profile
       FileUtils.renameFolder(profiles + "\\AHK\\" + old_system_name, profiles + "\\AHK\\" + new_system_name);             // AHK Profile is a folder
       FileUtils.renameFile(profiles + "\\AHK\\" + old_system_name + ".ahk", profiles + "\\AHK\\" + new_system_name + ".ahk"); // Actual AHK profile
       FileUtils.renameFolder(profiles + "\\VJoy\\" + old_system_name, profiles + "\\VJoy\\" + new_system_name);            // VJoy Profile is a folder

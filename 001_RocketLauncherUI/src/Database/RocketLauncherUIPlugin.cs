@@ -48,9 +48,11 @@ namespace RocketLauncher.UI.Database {
 
     /// <summary>
     /// The main database is created empty when the first system is added, since
-    /// createSystemDefault only adds to an existing file.
+    /// createSystemDefault only adds to an existing file. clearOldData removes the launcher files
+    /// an earlier system of the same name left (settings, media, data, profiles, notes).
     /// </summary>
     public override void createSystem(String systemName, String systemDescription, String addBeforeSystem, bool clearOldData) {
+      if(clearOldData) deleteRocketLauncherSystem(systemName);
       String mainDatabaseFile = getMainDBFullPath();
       if(!File.Exists(mainDatabaseFile)) {
         Directory.CreateDirectory(Path.GetDirectoryName(mainDatabaseFile));
