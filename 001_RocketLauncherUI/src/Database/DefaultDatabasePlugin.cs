@@ -29,10 +29,11 @@ namespace RocketLauncher.UI.Database {
     protected static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
     /// <summary>
-    /// Length of the system database file that last filled currentGamesList; loadGamesDefault
-    /// re-parses only when it differs or the cached list is empty.
+    /// Path and length of the system database file that last filled currentGamesList;
+    /// loadGamesDefault re-parses only when either differs or the cached list is empty.
     /// </summary>
     private long filesize = 0;
+    private String filepath = null;
 
     /// <summary>
     /// Cache returned by loadGamesDefault; it is replaced as a whole, never edited in place.
@@ -436,7 +437,7 @@ namespace RocketLauncher.UI.Database {
       if(Directory.Exists(profiles + "\\JoyToKey\\" + systemName)) Directory.Delete(profiles + "\\JoyToKey\\" + systemName, true);      // JoyToKey Profile is a folder
       if(File.Exists(profiles + "\\JoyToKey\\" + systemName + "\\" + systemName + ".cfg")) File.Delete(profiles + "\\JoyToKey\\" + systemName + "\\" + systemName + ".cfg"); // The joytokey profile
       if(Directory.Exists(profiles + "\\AHK\\" + systemName)) Directory.Delete(profiles + "\\AHK\\" + systemName, true);             // AHK Profile is a folder
-      if(File.Exists(profiles + "\\AHK\\" + systemName + "\\" + systemName + ".ahk")) File.Delete(profiles + "\\AHK\\" + systemName + "\\" + systemName + ".ahk"); // Actual AHK profile
+      if(File.Exists(profiles + "\\AHK\\" + systemName + ".ahk")) File.Delete(profiles + "\\AHK\\" + systemName + ".ahk"); // Actual AHK profile
       if(Directory.Exists(profiles + "\\VJoy\\" + systemName)) Directory.Delete(profiles + "\\VJoy\\" + systemName, true);            // VJoy Profile is a folder
       // END
       // START SETTINGS
@@ -486,7 +487,7 @@ namespace RocketLauncher.UI.Database {
       String profiles = RLpath + "\\Profiles";
       FileUtils.renameFolder(profiles + "\\Xpadder\\" + old_system_name, profiles + "\\Xpadder\\" + new_system_name);     // Xpadder Profile is a folder
       FileUtils.renameFolder(profiles + "\\JoyToKey\\" + old_system_name, profiles + "\\JoyToKey\\" + new_system_name);      // JoyToKey Profile is a folder
-      FileUtils.renameFile(profiles + "\\JoyToKey\\" + old_system_name + "\\" + old_system_name + ".cfg", profiles + "\\JoyToKey\\" + new_system_name + ".cfg"); // The joytokey profile
+      FileUtils.renameFile(profiles + "\\JoyToKey\\" + new_system_name + "\\" + old_system_name + ".cfg", profiles + "\\JoyToKey\\" + new_system_name + "\\" + new_system_name + ".cfg"); // The joytokey profile
       FileUtils.renameFolder(profiles + "\\AHK\\" + old_system_name, profiles + "\\AHK\\" + new_system_name);             // AHK Profile is a folder
       FileUtils.renameFile(profiles + "\\AHK\\" + old_system_name + ".ahk", profiles + "\\AHK\\" + new_system_name + ".ahk"); // Actual AHK profile
       FileUtils.renameFolder(profiles + "\\VJoy\\" + old_system_name, profiles + "\\VJoy\\" + new_system_name);            // VJoy Profile is a folder
@@ -540,10 +541,12 @@ namespace RocketLauncher.UI.Database {
       String system_database_filepath = getSystemDBFullPath(system);
       if(File.Exists(system_database_filepath)) {
         FileInfo fi = new FileInfo(system_database_filepath);
-        // The cached list is returned when it is non-empty and the file length is unchanged.
-        if(currentGamesList.Count == 0 || filesize != fi.Length) {
+        // The cached list is returned when it is non-empty and the file and its length are
+        // unchanged.
+        if(currentGamesList.Count == 0 || filesize != fi.Length || filepath != system_database_filepath) {
           List<GameXml> gameXml = new List<GameXml>();
           filesize = fi.Length;
+          filepath = system_database_filepath;
           XmlReaderSettings settings = new XmlReaderSettings();
           settings.IgnoreWhitespace = true;
           settings.IgnoreComments = true;
