@@ -13,26 +13,13 @@ using Xunit;
 namespace RocketLauncher.Tests.Settings
 {
     /// <summary>
-    /// A test that goes through IniFile, which calls the Windows profile functions of kernel32.
-    /// Mono has no kernel32, so elsewhere the test is reported as skipped.
-    /// </summary>
-    public sealed class WindowsFactAttribute : FactAttribute
-    {
-        public WindowsFactAttribute()
-        {
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-                Skip = "IniFile needs the kernel32 profile functions (Windows only)";
-        }
-    }
-
-    /// <summary>
     /// The ini layer under the settings tabs: the per-system ini classes read and write through
     /// IniFile, the Use Global resets read the shipped templates through IniParser, the global
     /// value popups read HashedIniData, and Fix runs IniFixer.
     /// </summary>
     public class IniTests : TempDir
     {
-        [WindowsFact]
+        [Fact]
         public void IniFileWritesAKeyAndReadsItBackUnderThatKeyOnly()
         {
             string file = Write("Global RocketLauncher.ini", "[Settings]\r\nBlock_Input=false\r\n");
@@ -58,7 +45,7 @@ namespace RocketLauncher.Tests.Settings
             Assert.False(File.Exists(missing.path));
         }
 
-        [WindowsFact]
+        [Fact]
         public void FixDropsUnknownKeysAddsMissingOnesAndKeepsValuesAndTheKeptSections()
         {
             string rl = Write("Global RocketLauncher.ini", "[Settings]\r\nrom_match_extension=true\r\nOld_Key=1\r\n[Obsolete]\r\nA=1\r\n");
