@@ -55,6 +55,10 @@ namespace RocketLauncher.UI.Controls
             if (System.Windows.MessageBox.Show("This will reset all the settings on the current tab, are you sure you want to proceed?", "Confirmation", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
                 BaseWindow.RLUIini.resetValues();
+                // The window shows these three through its own properties: hand them the reset values.
+                BaseWindow.instance.internaltabplacement = BaseWindow.RLUIini.internaltabplacement;
+                BaseWindow.instance.auditlistexporter = BaseWindow.RLUIini.auditlistexporter;
+                BaseWindow.instance.mainiconssizeStr = BaseWindow.RLUIini.mainiconssize;
             }
         }
 
