@@ -188,14 +188,16 @@ namespace RocketLauncher.UI.Forms
         public AutoUpdaterForm()
         {            
             au = new AutoUpdater();
+            // detectFilesToUpdate refills versionTags (the tag combo's items) on the worker thread.
+            System.Windows.Data.BindingOperations.EnableCollectionSynchronization(au.versionTags, au.versionTags);
             listener = new AutoUpdaterDefaultImpl();
             au.addAutoUpdaterListener(listener);
             // The form receives the download callbacks only in async mode; otherwise the download
             // runs in a BackgroundWorker.
             if (asyncDownload)
                 au.addDownloadCompleteListener(this);
-            // This text must match the Content of the only ComboBoxItem, because the combo box
-            // selects by SelectedValuePath="Content".
+            // This text must match the first entry of au.versionTags (AutoUpdater.LATEST_GIT),
+            // the item the tag combo selects.
             selectedTag = "Latest Version";
             // DataContext is set before InitializeComponent, so the bindings get their values the
             // first time the XAML loads.

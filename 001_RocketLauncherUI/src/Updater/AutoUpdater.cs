@@ -387,6 +387,7 @@ namespace RocketLauncher.UI.Updater
                                 {
                                     throw new Exception("Invalid header format found on index file");
                                 }
+                                listTaggedVersions(value);
                             }
                             else
                             {
