@@ -37,7 +37,7 @@ namespace RocketLauncher.UI.Util
         {
             List<ComboBoxItemString> plugins = new List<ComboBoxItemString>();
             plugins.Add(new ComboBoxItemString("Default", "Default"));
-            String pluginsFolder = getRocketLauncherFolder() + "\\Plugins";
+            String pluginsFolder = BaseWindow.RLUIini.rlfolder + "\\Plugins";
             if (Directory.Exists(pluginsFolder))
             {
                 List<String> names = new List<String>();
@@ -52,19 +52,6 @@ namespace RocketLauncher.UI.Util
                 }
             }
             return plugins;
-        }
-
-        /// <summary>
-        /// A relative RocketLauncher folder is resolved against the application directory.
-        /// </summary>
-        private static String getRocketLauncherFolder()
-        {
-            String rlPath = BaseWindow.RLUIini.rlfolder;
-            if (FileUtils.isRelativePath(rlPath))
-            {
-                rlPath = FileUtils.getFullPathFromRelative(FileUtils.getApplicationDirectory(), rlPath);
-            }
-            return rlPath;
         }
     }
 }

@@ -19,12 +19,7 @@ namespace RocketLauncher.UI.Util
         public static List<ComboBoxItemString> loadShaders()
         {
             List<ComboBoxItemString> shaders = new List<ComboBoxItemString>();
-            String rlPath = BaseWindow.RLUIini.rlfolder;
-            if (FileUtils.isRelativePath(rlPath))
-            {
-                rlPath = FileUtils.getFullPathFromRelative(FileUtils.getApplicationDirectory(), rlPath);
-            }
-            String shadersFolder = rlPath + "\\Media\\Shaders";
+            String shadersFolder = BaseWindow.RLUIini.rlfolder + "\\Media\\Shaders";
             if (Directory.Exists(shadersFolder))
             {
                 List<String> names = new List<String>();
