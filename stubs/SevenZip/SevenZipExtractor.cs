@@ -98,6 +98,10 @@ namespace SevenZip
                     }
                 }
             }
+            catch (Exception)
+            {
+                // A damaged archive ends the extraction as a failed one; the worker thread must not end the host.
+            }
             finally
             {
                 ExtractionFinished?.Invoke(this, EventArgs.Empty);

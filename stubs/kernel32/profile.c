@@ -83,13 +83,23 @@ static char *to_utf8(const WCHAR *s, size_t n, size_t *outlen)
     return o;
 }
 
+/* Opens the file the program names: its paths are built with '\\', which Linux reads as '/'. */
+static FILE *open_path(const WCHAR *path, const char *mode)
+{
+    char *p = to_utf8(path, wlen(path), NULL);
+    for (char *c = p; *c; c++)
+        if (*c == '\\')
+            *c = '/';
+    FILE *f = fopen(p, mode);
+    free(p);
+    return f;
+}
+
 /* Reads the whole file as UTF-16 text; bytes that are not UTF-8 are taken as Latin-1.
    Returns 0 when the file can't be opened. */
 static int load(const WCHAR *path, buf_t *t, int *bom)
 {
-    char *p = to_utf8(path, wlen(path), NULL);
-    FILE *f = fopen(p, "rb");
-    free(p);
+    FILE *f = open_path(path, "rb");
     memset(t, 0, sizeof(*t));
     *bom = 0;
     if (!f)
@@ -138,9 +148,7 @@ static int load(const WCHAR *path, buf_t *t, int *bom)
 
 static int save(const WCHAR *path, const buf_t *t, int bom)
 {
-    char *p = to_utf8(path, wlen(path), NULL);
-    FILE *f = fopen(p, "wb");
-    free(p);
+    FILE *f = open_path(path, "wb");
     if (!f)
         return 0;
     size_t n;

@@ -23,7 +23,8 @@ namespace RocketLauncher.Tests.Settings
         public void IniFileWritesAKeyAndReadsItBackUnderThatKeyOnly()
         {
             string file = Write("Global RocketLauncher.ini", "[Settings]\r\nBlock_Input=false\r\n");
-            IniFile ini = new IniFile(file);
+            // The path built with '\' as the program builds it.
+            IniFile ini = new IniFile(Dir + @"\Global RocketLauncher.ini");
             ini.IniWriteValue("Settings", "Rom_Match_Extension", "true");
             ini.IniWriteValue("Fade", "Fade_In", "true");
             Assert.Equal("true", ini.IniReadValue("Settings", "Rom_Match_Extension"));

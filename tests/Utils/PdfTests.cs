@@ -9,7 +9,7 @@ namespace RocketLauncher.Tests.Utils
 {
     public class PdfTests : TempDir
     {
-        // A portrait A6 PDF (297 x 420 points) with the given number of pages.
+        // A portrait PDF of the given number of pages, page 1 A6 (297 x 420 points), each further page a point higher.
         private string MakePdf(int pages, int viewerPreferences = 0)
         {
             string pdf = Path.Combine(Dir, "manual.pdf");
@@ -25,6 +25,8 @@ namespace RocketLauncher.Tests.Utils
                 for (int i = 1; i <= pages; i++)
                 {
                     doc.Add(new Paragraph("Page " + i));
+                    // Page i + 1 is one point higher than page i, so a PNG's height tells its page.
+                    doc.SetPageSize(new Rectangle(297, 420 + i));
                     doc.NewPage();
                 }
                 doc.Close();
@@ -73,6 +75,20 @@ namespace RocketLauncher.Tests.Utils
 
             PdfUtil.generatePngFromPdf(pdf, Dir, 150, 200, 3, 3);
             Assert.Equal(200, PngSize(Path.Combine(Dir, "page3.png"))[1]);
+        }
+
+        [Fact]
+        public void NumbersPngFilesByPageFromALaterFirstPage()
+        {
+            string pdf = MakePdf(12);
+
+            PdfUtil.generatePngFromPdf(pdf, Dir, 72, 0, 2, 12);
+
+            Assert.Equal(11, Directory.GetFiles(Dir, "page*.png").Length);
+            for (int page = 2; page <= 12; page++)
+            {
+                Assert.Equal(419 + page, PngSize(Path.Combine(Dir, "page" + page + ".png"))[1]);
+            }
         }
 
         [Fact]

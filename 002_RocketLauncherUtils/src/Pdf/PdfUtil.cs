@@ -144,7 +144,8 @@ namespace RocketLauncher.Utils.Pdf
             {
                 LogUtil.log("Correcting File Names...", true);
 
-                string[] fileEntries = Directory.GetFiles(outputPath, outputNamePrefix + "*.png");
+                // In page order: by name, page10.png would come before page2.png.
+                string[] fileEntries = Directory.GetFiles(outputPath, outputNamePrefix + "*.png").OrderBy(f => f.Length).ThenBy(f => f, StringComparer.Ordinal).ToArray();
                 for (int i = fileEntries.Length - 1; i >= 0; i--)
                 {
                     string newNumberStr = "" + (gsFirstPageInput + i);
