@@ -20,9 +20,10 @@ namespace RocketLauncher.Tests.Frontends
     public class WebServiceTests : TempDir
     {
         [Fact]
-        public void ServesTheCurrentPluginsSystemsAndEchoes()
+        public void ServesTheCurrentPluginsSystemsAndGamesAndEchoes()
         {
             Write("Databases/RocketLauncherUI.xml", "<systems><system name=\"NES\"/><system name=\"MAME\"/></systems>");
+            Write("Databases/NES/NES.xml", "<menu><game name=\"zelda\"/><game name=\"metroid\"/></menu>");
             DatabasePlugin plugin = DatabasePluginManager.getPluginByName("RocketLauncherUI");
             plugin.setFrontendFilePath(Write("RocketLauncherUI.exe", ""));
             DatabasePluginManager.setCurrentDatabasePlugin(plugin);
@@ -40,6 +41,9 @@ namespace RocketLauncher.Tests.Frontends
                 // Mono adds "__type" members, .NET doesn't.
                 string systems = Regex.Replace(client.DownloadString(url + "/GetSystemsList"), "\"__type\":\"[^\"]*\",", "");
                 Assert.Equal("{\"GetSystemsListResult\":{\"List\":[{\"name\":\"NES\"},{\"name\":\"MAME\"}]}}", systems);
+                // The plugin's order (sorted); a system without a database has no games.
+                Assert.Equal("{\"GetGamesListResult\":\"metroid|zelda\"}", client.DownloadString(url + "/GetGamesList/system/NES"));
+                Assert.Equal("{\"GetGamesListResult\":\"\"}", client.DownloadString(url + "/GetGamesList/system/MAME"));
                 Assert.Equal("\"Received Get with hi\"", client.DownloadString(url + "/Get?text=hi"));
             }
             finally

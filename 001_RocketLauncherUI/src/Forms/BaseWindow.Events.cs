@@ -425,11 +425,17 @@ public partial class BaseWindow : Window, INotifyPropertyChanged, PopupListener 
 
         /// <summary>
         /// 1 s tick. Once RocketLauncher was launched from this session, its running state on the
-        /// RLUI tab is kept up to date.
+        /// RLUI tab is kept up to date. When it has ended, the window comes back (shown, restored
+        /// and activated) if Activate After Launch is on.
         /// </summary>
         private void TimerEventProcessor(object sender, EventArgs e) {
-            if (RLlaunched) {
-                pnlRLUI.checkIfRLisRunning(true);
+            if (RLlaunched && !pnlRLUI.checkIfRLisRunning(true)) {
+                RLlaunched = false;
+                if (RLUIini.activateafterlaunch) {
+                    Show();
+                    if (WindowState == System.Windows.WindowState.Minimized) WindowState = System.Windows.WindowState.Normal;
+                    Activate();
+                }
             }
         }
 

@@ -417,7 +417,7 @@ namespace RocketLauncher.UI.Ini
                                 }
                                 else
                                 {
-                                    sectionsToProcess.Add(sectionName);
+                                    sectionsToProcess.Add(systemName);
                                 }
                             }
                             else

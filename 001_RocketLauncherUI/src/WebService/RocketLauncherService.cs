@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Text;
 using RocketLauncher.UI.Database;
+using RocketLauncher.UI.Entity;
 
 namespace RocketLauncher.UI.WebService
 {
@@ -123,10 +124,23 @@ namespace RocketLauncher.UI.WebService
             return new_sys;
         }
 
+        /// <summary>
+        /// The system's game names from the current database plugin, in the order loadGames gives,
+        /// joined by '|'; "" for a system without a database.
+        /// </summary>
         public string GetGamesList(string system)
         {
-            return "";
+            DatabasePlugin pz = DatabasePluginManager.getCurrentDatabasePlugin();
 
+            bool loaded;
+            List<String> gamesList = new List<String>();
+
+            foreach (GameXml game in pz.loadGames(system, out loaded))
+            {
+                gamesList.Add(game.name);
+            }
+
+            return String.Join("|", gamesList);
         }
 
         public Stream DoWork()
