@@ -256,6 +256,26 @@ static int find_key(const buf_t *t, const line_t *h, const WCHAR *key, line_t *k
     return 0;
 }
 
+/* Adds the keys of the section that starts after header h to list, each ended by a NUL;
+   with values, a key that has '=' is given as key=value. */
+static void list_keys(const buf_t *t, const line_t *h, buf_t *list, int values)
+{
+    line_t k;
+    for (size_t pos = h->next; pos < t->n; pos = k.next) {
+        parse_line(t, pos, &k);
+        if (k.kind == 1)
+            break;
+        if (k.kind == 2) {
+            put(list, t->s + k.ns, k.ne - k.ns);
+            if (values && k.eq) {
+                putc16(list, '=');
+                put(list, t->s + k.vs, k.ve - k.vs);
+            }
+            putc16(list, 0);
+        }
+    }
+}
+
 /* Copies a list of NUL-separated strings and the closing NUL; a list too long is cut and still
    ends in two NULs (returns size - 2). Returns the characters copied, without the closing NUL. */
 static uint32_t copy_list(const buf_t *l, WCHAR *ret, uint32_t size)
@@ -312,15 +332,7 @@ uint32_t GetPrivateProfileString(const WCHAR *section, const WCHAR *key, const W
                 }
             }
         } else if (have && find_section(&t, section, &h)) {
-            for (size_t pos = h.next; pos < t.n; pos = k.next) {
-                parse_line(&t, pos, &k);
-                if (k.kind == 1)
-                    break;
-                if (k.kind == 2) {
-                    put(&list, t.s + k.ns, k.ne - k.ns);
-                    putc16(&list, 0);
-                }
-            }
+            list_keys(&t, &h, &list, 0);
         }
         r = copy_list(&list, ret, size);
         free(list.s);
@@ -348,24 +360,11 @@ uint32_t GetPrivateProfileSection(const WCHAR *section, WCHAR *ret, uint32_t siz
 {
     buf_t t, list = {0};
     int bom;
-    line_t h, k;
+    line_t h;
     put(&list, NULL, 0);
     int have = file && load(file, &t, &bom);
-    if (have && section && find_section(&t, section, &h)) {
-        for (size_t pos = h.next; pos < t.n; pos = k.next) {
-            parse_line(&t, pos, &k);
-            if (k.kind == 1)
-                break;
-            if (k.kind == 2) {
-                put(&list, t.s + k.ns, k.ne - k.ns);
-                if (k.eq) {
-                    putc16(&list, '=');
-                    put(&list, t.s + k.vs, k.ve - k.vs);
-                }
-                putc16(&list, 0);
-            }
-        }
-    }
+    if (have && section && find_section(&t, section, &h))
+        list_keys(&t, &h, &list, 1);
     uint32_t r = copy_list(&list, ret, size);
     free(list.s);
     if (have)
