@@ -126,7 +126,7 @@ namespace RocketLauncher.UI.Controls
             if (File.Exists(filepath))
             {
                 TextRange tr = new TextRange(txtAhk.Document.ContentStart, txtAhk.Document.ContentEnd);
-                FileStream outStream = new FileStream(filepath, FileMode.OpenOrCreate);
+                FileStream outStream = new FileStream(filepath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 tr.Load(outStream, DataFormats.Text);
                 outStream.Close();
             }
