@@ -484,10 +484,25 @@ namespace RocketLauncher.UI.Controls
 
                     html.AppendLine("</table></body></html>");
 
-                    StreamWriter fs = new StreamWriter(filename);
-                    fs.Write(html);
-                    fs.Close();
-                    fs.Dispose();
+                    StreamWriter fs = null;
+                    try
+                    {
+                        fs = new StreamWriter(filename);
+                        fs.Write(html);
+                        fs.Close();
+                    }
+                    catch (Exception ex)
+                    {
+                        logger.Error("Error exporting log to HTML", ex);
+                        MessageBox.Show("Couldn't export log file : " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
+                    finally
+                    {
+                        if (fs != null)
+                        {
+                            fs.Dispose();
+                        }
+                    }
                 }
             }
             else
@@ -508,9 +523,9 @@ namespace RocketLauncher.UI.Controls
                 if (sender is DataGrid)
                 {
                     DataGrid dg = (DataGrid)sender;
-                    // Builds one line from the selected entry and replaces the whole row content
+                    // Builds one line from the row's entry and replaces the whole row content
                     // with a single cell in the first column.
-                    LogEntry le = dg.SelectedItem as LogEntry;
+                    LogEntry le = e.Item as LogEntry;
 
                     if (le != null)
                     {
@@ -563,17 +578,25 @@ namespace RocketLauncher.UI.Controls
                 {
                     // Copies the raw file, not the parsed or filtered entries. Trailing whitespace
                     // is trimmed from each line.
-                    IEnumerable<String> sLines = File.ReadLines(logFilePath, Encoding.UTF8);
-                    StringBuilder sb = new StringBuilder();
-                    String line;
-                    foreach (String sLine in sLines)
+                    try
                     {
-                        // trim line
-                        line = sLine.TrimEnd();
-                        sb.AppendLine(line);
+                        IEnumerable<String> sLines = File.ReadLines(logFilePath, Encoding.UTF8);
+                        StringBuilder sb = new StringBuilder();
+                        String line;
+                        foreach (String sLine in sLines)
+                        {
+                            // trim line
+                            line = sLine.TrimEnd();
+                            sb.AppendLine(line);
+                        }
+                        Clipboard.SetText(sb.ToString());
+                        MessageBox.Show("Log contents copied to clipboard", "Success", MessageBoxButton.OK, MessageBoxImage.Information);
                     }
-                    Clipboard.SetText(sb.ToString());
-                    MessageBox.Show("Log contents copied to clipboard", "Success", MessageBoxButton.OK, MessageBoxImage.Information);
+                    catch (Exception ex)
+                    {
+                        logger.Error("Error copying log file to clipboard", ex);
+                        MessageBox.Show("Couldn't copy log file : " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
             }
         }
