@@ -228,7 +228,7 @@ namespace RocketLauncher.UI.Controls
                         btFillCRC.IsEnabled = false;
                         btFillCRCAll.IsEnabled = false;
 
-                        baseWindow.setWindowComponentsEnabled(false);
+                        if (baseWindow != null) baseWindow.setWindowComponentsEnabled(false);
                         BackgroundWorker workerThread = new BackgroundWorker();
                         workerThread.DoWork += new DoWorkEventHandler(workerThread_DoWork);
                         workerThread.RunWorkerCompleted += new RunWorkerCompletedEventHandler(workerThread_RunWorkerCompleted);
@@ -269,7 +269,7 @@ namespace RocketLauncher.UI.Controls
                 auditResult.detail_message = "Found " + modules_list.Count + " modules";
             }
 
-            baseWindow.setWindowComponentsEnabled(true);
+            if (baseWindow != null) baseWindow.setWindowComponentsEnabled(true);
             btSearchModules.IsEnabled = true;
             btFillCRC.IsEnabled = true;
             btFillCRCAll.IsEnabled = true;
