@@ -195,6 +195,9 @@ namespace RocketLauncher.UI.Controls
                         OpenFolder(row);
                     }
                 }
+                else if (grdProfiles == null || grdProfiles.SelectedItems == null || grdProfiles.SelectedItems.Count == 0) {
+                    MessageBoxResult result = MessageBox.Show("No Profile selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
             else {
                 MessageBoxResult result = MessageBox.Show("No Profile selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
