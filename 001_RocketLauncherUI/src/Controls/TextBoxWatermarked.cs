@@ -82,7 +82,8 @@ namespace RocketLauncher.UI.Controls
                 this.ClearValue(TextBox.FontStyleProperty);
                 // The hint must be cleared before the binding is restored, or it would reach the
                 // source.
-                this.Text = "";
+                if (this.Text == this.Watermark)
+                    this.Text = "";
                 if(_textBinding!=null)
                     this.SetBinding(TextBox.TextProperty, _textBinding);
             }
