@@ -123,8 +123,10 @@ namespace RocketLauncher.UI.Entity
                 if (exePath.Length > 0 && FileUtils.isRelativePath(exePath)) {
                     exePath = FileUtils.getFullPathFromRelative(FileUtils.getApplicationDirectory(), exePath);
                 }
-                System.Drawing.Icon sysicon = System.Drawing.Icon.ExtractAssociatedIcon(exePath);
-                this.icon = ToImageSource(sysicon);
+                using (System.Drawing.Icon sysicon = System.Drawing.Icon.ExtractAssociatedIcon(exePath))
+                {
+                    this.icon = ToImageSource(sysicon);
+                }
             }
             catch (Exception)
             {
