@@ -91,7 +91,7 @@ namespace RocketLauncher.UI.Entity
                 // "..\forms\resources\png\log\ERROR.png".
                 if (logLevel != null && logLevel.Trim().Length > 0)
                     return @"..\forms\resources\png\log\" + this.logLevel + ".png";
-                else if (logLevel.Equals("MD", StringComparison.OrdinalIgnoreCase))
+                else if (string.Equals(logLevel, "MD", StringComparison.OrdinalIgnoreCase))
                     return @"..\forms\resources\png\InstalledModules.png";
                 return null;
             }
