@@ -172,8 +172,8 @@ namespace RocketLauncher.UI.Entity {
 
             foreach (RomPath rp in this.rom_paths_obj)
             {
-                // Every RomPath with this exact path is removed, not just the first.
-                if (rp.path.CompareTo(path) == 0) foundRomPaths.Add(rp);
+                // Only the first RomPath with this path is removed, as rom_paths loses only its first.
+                if (rp.path.CompareTo(path) == 0) { foundRomPaths.Add(rp); break; }
             }
 
             foreach (RomPath rp in foundRomPaths)
