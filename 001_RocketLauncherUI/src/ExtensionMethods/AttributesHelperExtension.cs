@@ -15,7 +15,10 @@ namespace RocketLauncher.UI.ExtensionMethods
         /// </summary>
         public static string ToDescription(this Enum value)
         {
-            DescriptionAttribute[] attributes = (DescriptionAttribute[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            if (field == null)
+                return value.ToString();
+            DescriptionAttribute[] attributes = (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
             return attributes.Length > 0 ? attributes[0].Description : value.ToString();
         }
     }
