@@ -17,7 +17,9 @@ namespace RocketLauncher.UI.ExtensionMethods
             if (desc) sorted.Reverse();
             for (int i = 0; i < sorted.Count(); i++)
             {
-                collection.Move(collection.IndexOf(sorted[i]), i);
+                int j = i;
+                while (!EqualityComparer<T>.Default.Equals(collection[j], sorted[i])) j++;
+                collection.Move(j, i);
             }
         }
 
