@@ -188,7 +188,7 @@ namespace RocketLauncher.UI.Forms
                     {
                         game = gl;
                         if (game.found.Equals("no", StringComparison.InvariantCultureIgnoreCase))
-                            sb.AppendLine("<tr align=\"left\" valign=\"top\" onmouseover=\"this.style.backgroundColor='#ffff66';\" onmouseout=\"this.style.backgroundColor='#d4e3e5';\"><td>" + game.name + "</td><td>" + game.description + "</td></tr>\r\n");
+                            sb.AppendLine("<tr align=\"left\" valign=\"top\" onmouseover=\"this.style.backgroundColor='#ffff66';\" onmouseout=\"this.style.backgroundColor='#d4e3e5';\"><td>" + System.Net.WebUtility.HtmlEncode(game.name) + "</td><td>" + System.Net.WebUtility.HtmlEncode(game.description) + "</td></tr>\r\n");
                     }
                     sb.AppendLine("</table>\r\n<br>\r\n");
                 }
@@ -203,7 +203,7 @@ namespace RocketLauncher.UI.Forms
                     {
                         game = gl;
                         if (game.found.Equals("yes", StringComparison.InvariantCultureIgnoreCase))
-                            sb.AppendLine("<tr align=\"left\" valign=\"top\" onmouseover=\"this.style.backgroundColor='#ffff66';\" onmouseout=\"this.style.backgroundColor='#d4e3e5';\"><td>" + game.name + "</td><td>" + game.description + "</td></tr>\r\n");
+                            sb.AppendLine("<tr align=\"left\" valign=\"top\" onmouseover=\"this.style.backgroundColor='#ffff66';\" onmouseout=\"this.style.backgroundColor='#d4e3e5';\"><td>" + System.Net.WebUtility.HtmlEncode(game.name) + "</td><td>" + System.Net.WebUtility.HtmlEncode(game.description) + "</td></tr>\r\n");
                     }
                     sb.AppendLine("</table>\r\n<br>\r\n");
                 }
