@@ -443,6 +443,7 @@ namespace RocketLauncher.UI.Forms
                     }
                     else
                     {
+                        runningProgress = false;
                         canCheckUpdates = true;
                         canViewChangeLog = true;
                         canApplyUpdates = false;
@@ -644,8 +645,8 @@ namespace RocketLauncher.UI.Forms
             }
             else
             {
-                // A failed ping is reported by throwing, and nothing in this handler catches it.
-                throw new Exception("Couldn't connect to server, please check if you have internet connectivity");
+                // A failed ping is reported to the user in an error message.
+                MessageBox.Show("Couldn't connect to server, please check if you have internet connectivity", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
