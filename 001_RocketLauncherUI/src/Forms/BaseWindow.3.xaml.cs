@@ -628,9 +628,8 @@ namespace RocketLauncher.UI.Forms
                 }
 
                 string extension = ".exe";
-                // FOLDER results are made relative to main_folder, while FILE results are made
-                // relative to esSpecificDir, so the two modes can give different relative forms
-                // for the same location.
+                // FOLDER and FILE results are both made relative to esSpecificDir, the same base
+                // used to resolve the stored value.
                 string filter = null;
                 if (searchCriteria.ToUpper().StartsWith("GRID"))
                 {
@@ -713,7 +712,7 @@ namespace RocketLauncher.UI.Forms
                             currDir = dialogInitDir;
                         }
 
-                        string newFolder = findFolder(currDir, main_folder, RLUIini.userelativepaths);
+                        string newFolder = findFolder(currDir, esSpecificDir, RLUIini.userelativepaths);
                         if (newFolder != null && newFolder.Length > 0)
                         {
                             targetPropInfo.SetValue(targetObj, newFolder, null);
