@@ -818,6 +818,10 @@ namespace RocketLauncher.UI.Forms
                             altGame.invalid_system = false;
                         }
                     }
+                    else
+                    {
+                        altGame.invalid_system = false;
+                    }
 
                     // Determine what System should be used to check the emulator
                     string systemToCheck = null;
@@ -874,10 +878,9 @@ namespace RocketLauncher.UI.Forms
                     }
 
                     // Verify the emulator
-                    if (!allEmulators.Contains(altGame.emulator.ToLower()))
+                    if (!allEmulators.Contains((altGame.emulator ?? "").ToLower()))
                     {
-                        // The game's emulator must be non-null here, or ToLower throws and the
-                        // whole check stops.
+                        // A game with no emulator set is marked as having an invalid emulator.
                         altGame.invalid_emulator = true;
                         foundErrors = true;
                     }
@@ -1098,11 +1101,13 @@ namespace RocketLauncher.UI.Forms
                     else
                     {
                         games_view = CollectionViewSource.GetDefaultView(new ObservableCollection<GameXml>());
+                        if (audit) runningAudit = false;
                     }
                 }
                 catch (Exception ex)
                 {
                     System.Windows.MessageBox.Show("Error parsing database file, make sure the XML is well-formed.\r\n" + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    if (audit) runningAudit = false;
                 }
             }
         }
