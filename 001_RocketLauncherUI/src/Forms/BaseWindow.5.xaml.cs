@@ -833,7 +833,7 @@ namespace RocketLauncher.UI.Forms
                     string message = "";
                     if (numberGenerated == 0)
                     {
-                        message = "No roms were found, database won't be created";
+                        return;
                     }
                     else
                     {
