@@ -44,7 +44,7 @@ namespace RocketLauncher.UI.Forms
             set {
                 if (BaseModulesPath != value)
                 {
-                    BaseModulesPath = value;
+                    NotifyPropertyChanged("BaseModulesPath");
                 }
             }
         }
