@@ -126,6 +126,12 @@ namespace RocketLauncher.UI.Forms
             // staying filtered after this window closes.
             txtFilter.Text = "";
             ApplyFilters();
+
+            ICollectionView dataView = CollectionViewSource.GetDefaultView(grdLookup.ItemsSource);
+            if (dataView != null)
+            {
+                dataView.Filter = null;
+            }
         }
 
     }
