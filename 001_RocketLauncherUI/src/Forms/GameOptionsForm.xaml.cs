@@ -121,7 +121,8 @@ namespace RocketLauncher.UI.Forms
             // Layout is forced first so the grid has measured its rows before it is asked to
             // scroll.
             grdLookup.UpdateLayout();
-            grdLookup.ScrollIntoView(grdLookup.SelectedItem);
+            if (grdLookup.SelectedItem != null)
+                grdLookup.ScrollIntoView(grdLookup.SelectedItem);
         }
 
         /// <summary>
