@@ -152,6 +152,7 @@ namespace RocketLauncher.UI.Forms
         {
             logger.Debug("getConnectedJoystickOEMNames from updateJoystickCount : " + (forceRefresh ? "true" : "false"));
             var oemNames = new List<string>(JoystickUtil.getConnectedJoystickOEMNames(forceRefresh).Values);
+            connected_joys_count.Clear();
             foreach (string oemName in oemNames)
             {
                 logger.Debug("Connected Joystick with OEMName : " + oemName);
