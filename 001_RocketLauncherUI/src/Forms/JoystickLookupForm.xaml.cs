@@ -75,7 +75,7 @@ namespace RocketLauncher.UI.Forms
                 if (grd != null && grd.SelectedItems != null && grd.SelectedItems.Count == 1)
                 {
                     DataGridRow row = grd.ItemContainerGenerator.ContainerFromItem(grd.SelectedItem) as DataGridRow;
-                    JoystickEntry ent = (JoystickEntry)row.Item;
+                    JoystickEntry ent = (JoystickEntry)(row != null ? row.Item : grd.SelectedItem);
                     selected_joystick = ent;
                     cancelled = false;
                     this.Close();
