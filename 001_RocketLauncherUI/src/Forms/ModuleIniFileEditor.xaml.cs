@@ -176,7 +176,7 @@ namespace RocketLauncher.UI.Forms
                     tmpEmu = globalEmulatorIni.GetEmulator(defaultemulator);
                     if (tmpEmu == null)
                     {
-                        for (int j = 0; j < 2; j++)
+                        for (int j = 0; j < 2 && tmpEmu == null; j++)
                         {
                             ObservableCollection<Emulator> emuList = ((j == 0) ? systemEmulatorIni.emulators : globalEmulatorIni.emulators);
                             foreach (Emulator emu in emuList)
@@ -203,9 +203,8 @@ namespace RocketLauncher.UI.Forms
                                     if (moduleOfEmu.Equals(module.filename, StringComparison.InvariantCultureIgnoreCase))
                                     {
                                         tmpEmu = emu;
-                                        // break leaves only the inner foreach. The j loop still
-                                        // runs over the global list, and a match there replaces
-                                        // tmpEmu.
+                                        // break leaves the inner foreach, and the j loop then
+                                        // stops because tmpEmu is set.
                                         break;
                                     }
                                 }
@@ -1901,8 +1900,9 @@ namespace RocketLauncher.UI.Forms
 
                 f.ShowDialog();
 
-                curr_hook.KeyPressed += new EventHandler<KeyPressedEventArgs>(hook_KeyPressed);
+                curr_hook.KeyPressed -= new EventHandler<KeyPressedEventArgs>(hook_KeyPressed);
                 curr_hook.UnregisterHotKey(h_id);
+                curr_hook.Dispose();
 
                 if (!f.cancelled)
                 {
@@ -2041,8 +2041,9 @@ namespace RocketLauncher.UI.Forms
             {
                 // One WMI query per process, filtered by its id.
                 string query = "SELECT Name, ExecutablePath, ProcessID, CreationDate, CommandLine FROM Win32_Process WHERE ProcessID = " + process.Id;
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                foreach (ManagementObject item in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+                using (ManagementObjectCollection results = searcher.Get())
+                foreach (ManagementObject item in results)
                 {
                     object Name = item["Name"];
                     object ProcessID = item["ProcessID"];
@@ -2108,8 +2109,9 @@ namespace RocketLauncher.UI.Forms
                 logger.Debug("Couldn't get filename from module, reading from Process database instead");
 
                 string query = "SELECT Name, ExecutablePath, ProcessID, CreationDate FROM Win32_Process WHERE ProcessID = " + process.Id;
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                foreach (ManagementObject item in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+                using (ManagementObjectCollection results = searcher.Get())
+                foreach (ManagementObject item in results)
                 {
                     object Name = item["Name"];
                     object ProcessID = item["ProcessID"];

@@ -8,7 +8,7 @@ namespace RocketLauncher.UI.Util
     /// Registers system-wide hot keys (user32 RegisterHotKey) on a hidden message window and
     /// raises KeyPressed when one of them is pressed, whichever application has the focus.
     /// </summary>
-    public sealed class KeyboardHook
+    public sealed class KeyboardHook : IDisposable
     {
         // Registers a hot key with Windows.
         [DllImport("user32.dll", SetLastError = true)]
@@ -92,6 +92,14 @@ namespace RocketLauncher.UI.Util
         /// A hot key has been pressed.
         /// </summary>
         public event EventHandler<KeyPressedEventArgs> KeyPressed;
+
+        /// <summary>
+        /// Destroys the hidden window that receives the hot key messages.
+        /// </summary>
+        public void Dispose()
+        {
+            _window.DestroyHandle();
+        }
     }
 
     /// <summary>
