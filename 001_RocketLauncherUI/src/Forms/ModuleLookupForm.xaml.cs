@@ -37,7 +37,7 @@ namespace RocketLauncher.UI.Forms {
             cancelled = true;
             this.hideincompletemodules = hideincompletemodules;
 
-            ObservableCollection<Module> temp = Util.ModuleLister.getInstance().getModuleListing(modulesfolder, false, false, true, BaseWindow.RLUIini.hideincompletemodules, null);
+            ObservableCollection<Module> temp = Util.ModuleLister.getInstance().getModuleListing(modulesfolder, false, false, true, hideincompletemodules, null);
 
             // Loop for filtering our data
             items = new ObservableCollection<Module>();
@@ -95,7 +95,7 @@ namespace RocketLauncher.UI.Forms {
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1) {
                     var dgr = grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem) as DataGridRow;
 
-                    var mod = (Module) dgr.Item;
+                    var mod = (Module) (dgr != null ? dgr.Item : grid.SelectedItem);
                     // The caller gets the module's filename, not the displayed name.
                     selected_module = mod.filename;
                     cancelled = false;
