@@ -58,7 +58,7 @@ namespace RocketLauncher.UI.Forms {
                 // Need to confirm there aren't multiple new entries in the clipboard
                 // because this cause incorrect text to appear in the control
                 var newAdded = newValue.Trim().Length - currentPass.Length;
-                var newText = newValue.Substring(newValue.Trim().Length - newAdded, newAdded);
+                var newText = newAdded > 0 ? newValue.Substring(newValue.Trim().Length - newAdded, newAdded) : "";
 
                 string imgName = null;
                 // Player 1 and player 2 keys show the same arrow. Unrecognised text adds no image
@@ -99,7 +99,7 @@ namespace RocketLauncher.UI.Forms {
             byte[] byteArray = RocketLauncher.Properties.Resources.NavigationalCapture;
 
             var fs = new FileStream(ahkpath, FileMode.Create);
-            fs.Write(byteArray, 0, System.Convert.ToInt32(byteArray.Length - 1));
+            fs.Write(byteArray, 0, byteArray.Length);
             fs.Flush();
             fs.Close();
 
