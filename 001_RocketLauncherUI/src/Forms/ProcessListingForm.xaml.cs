@@ -84,7 +84,7 @@ namespace RocketLauncher.UI.Forms
                 if(item != null && item.SelectedItems != null && item.SelectedItems.Count == 1)
                 {
                     DataGridRow dgr = (DataGridRow)(item.ItemContainerGenerator.ContainerFromItem(item.SelectedItem));
-                    ProcessData selectedProcess = (ProcessData)dgr.Item;
+                    ProcessData selectedProcess = (ProcessData)(dgr != null ? dgr.Item : item.SelectedItem);
                     this.selected_process = selectedProcess.name;
                     this.testing = false;
                     this.cancelled = false;
@@ -147,10 +147,10 @@ namespace RocketLauncher.UI.Forms
                         this.Hide();
                     }
                 }
-            }
-            else
-            {
-                MessageBoxResult rc = MessageBox.Show("No Process selected on the list", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
+                else
+                {
+                    MessageBoxResult rc = MessageBox.Show("No Process selected on the list", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
         }
     }
