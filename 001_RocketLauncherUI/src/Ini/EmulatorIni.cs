@@ -193,7 +193,10 @@ namespace RocketLauncher.UI.Ini
             foreach (RomPath rp in rom_paths_obj)
             {
                 if (rp.path.CompareTo(path) == 0)
+                {
                     toremove.Add(rp);
+                    break;
+                }
             }
 
             foreach (RomPath rp in toremove)
