@@ -89,7 +89,7 @@ namespace RocketLauncher.UI.Ini
         public List<string> GetKeys(string section)
         {
             byte[] buffer = new byte[16384];
-            var i = GetPrivateProfileSection(section, buffer, 16384, path);
+            var i = GetPrivateProfileSection(section, buffer, buffer.Length / sizeof(char), path);
             // CharSet.Unicode calls the wide version of the API, which fills the buffer with
             // UTF-16 text.
             string content = Encoding.Unicode.GetString(buffer); // No idea why this encoding vs Default works as it does, but it works for me.
