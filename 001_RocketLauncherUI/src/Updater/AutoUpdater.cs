@@ -248,6 +248,7 @@ namespace RocketLauncher.UI.Updater
                     fileMD5Hash = getCRC32(fileMD5Hash);
                     if ((BaseWindow.RLUIini.lastupdatehash == null) || (!fileMD5Hash.Equals(BaseWindow.RLUIini.lastupdatehash)))
                     {
+                        File.Delete(tmpFile);
                         return true;
                     }
                     else
@@ -584,6 +585,10 @@ namespace RocketLauncher.UI.Updater
             finally
             {
                 disposeWebClient(tmpClient);
+                if (repoFile != null && File.Exists(repoFile))
+                {
+                    File.Delete(repoFile);
+                }
             }
         }
 
@@ -790,6 +795,7 @@ namespace RocketLauncher.UI.Updater
             setCurrentMessageOnListeners("");
             this.downloadedFiles = 0;
             this.currentDownloadSize = 0;
+            this.lastDownloadBytes = 0;
             asyncDownloadQueue.Clear();
             if (cachedDataHashed.Count > 0)
             {
@@ -905,6 +911,7 @@ namespace RocketLauncher.UI.Updater
             setListenersDownloadSpeed(0);
             setCurrentMessageOnListeners("");
             changelogNotes.Clear();
+            updatedAllFiles = true;
             if (cachedDataHashed.Count > 0)
             {
                 int totalFiles = cachedDataHashed.Count;
@@ -1219,8 +1226,11 @@ namespace RocketLauncher.UI.Updater
         {
             try
             {
-                Ping ping = new Ping();
-                PingReply reply = ping.Send(basegitPath, 2000);
+                PingReply reply;
+                using (Ping ping = new Ping())
+                {
+                    reply = ping.Send(basegitPath, 2000);
+                }
                 if (reply.Status == IPStatus.Success)
                 {
                     return true;
