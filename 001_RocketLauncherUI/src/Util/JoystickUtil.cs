@@ -280,7 +280,7 @@ namespace RocketLauncher.UI.Util
                 joystickState.dwSize = Marshal.SizeOf(joystickState);
                 joystickState.dwFlags = (int)JoystickFlags.JOY_RETURNALL;
 
-                int ret = getJoystickInfoEx(joystickListIndex, joystickState);
+                int ret = getJoystickInfoEx(joystickListIndex, ref joystickState);
                 if (ret == JOYERR_NOERROR)
                     connected_joysticks.Add(joystickListIndex, joystickState);
             }
@@ -292,7 +292,7 @@ namespace RocketLauncher.UI.Util
             return connected_joysticks;
         }
 
-        private static int getJoystickInfoEx(int joystickID, JOYINFOEX pji)
+        private static int getJoystickInfoEx(int joystickID, ref JOYINFOEX pji)
         {
             logger.Debug("Reading Joystick Extended Info for ID " + joystickID);
             int ret = joyGetPosEx(joystickID, ref pji);
