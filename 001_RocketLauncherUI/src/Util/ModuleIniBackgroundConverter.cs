@@ -20,9 +20,9 @@ namespace RocketLauncher.UI.Util
             Brush theBackground = Brushes.White;
 
             // The bound value is expected to be a string.
-            String modinicount = (String)value;
+            String modinicount = value as String;
 
-            if (modinicount.Length == 0)
+            if (String.IsNullOrEmpty(modinicount))
                 theBackground = Brushes.LightGray;
 
             return theBackground;
