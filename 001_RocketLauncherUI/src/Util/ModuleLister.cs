@@ -614,11 +614,19 @@ namespace RocketLauncher.UI.Util
                         }
                         // Existing MCRC, iCRC and mId lines are replaced only when their value is
                         // stale. All other lines are copied unchanged and untrimmed.
+                        bool rewriteBody = false;
                         foreach (string line in lines)
                         {
                             string templine = line.Trim();
+                            bool bodyLine = rewriteBody;
+                            if (templine.ToUpper().StartsWith(@"STARTMODULE()") || templine.ToUpper().StartsWith(@"STARTMODULE%ZZ%()"))
+                                rewriteBody = true;
 
-                            if (!string.IsNullOrEmpty(templine) && templine.ToUpper().StartsWith(@"MCRC") && mcrcchanged)
+                            if (bodyLine)
+                            {
+                                replaced.AppendLine(line);
+                            }
+                            else if (!string.IsNullOrEmpty(templine) && templine.ToUpper().StartsWith(@"MCRC") && mcrcchanged)
                             {
                                 replaced.AppendLine("MCRC = " + real);
                             }
@@ -638,6 +646,8 @@ namespace RocketLauncher.UI.Util
                         // file that was just rewritten.
                         mcrc = real;
                         icrc = isd_crc;
+                        if (idchanged)
+                            id = addstr;
 
                         File.WriteAllText(fileName, replaced.ToString());
                         System.Threading.Thread.Sleep(50);
