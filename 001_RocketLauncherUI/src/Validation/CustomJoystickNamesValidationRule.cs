@@ -27,7 +27,7 @@ namespace RocketLauncher.UI.Validation
                 return new ValidationResult(true, null);
             }
 
-            string str = (string)value;
+            string str = (string)value ?? "";
             string validationErrorMessage = "";
             if (str.Trim().Length > 0)
             {
