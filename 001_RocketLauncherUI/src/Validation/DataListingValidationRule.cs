@@ -69,7 +69,7 @@ namespace RocketLauncher.UI.Validation
                 {
                     string message = "Number of Elements must be between " + MinValue.intValue + " and " + MaxValue.intValue;
                     if (MinValue.intValue == 0) message = "Maximum number of Elements must be " + MaxValue.intValue;
-                    else if (MaxValue.intValue == Int32.MaxValue) message = "Minimum number of Elements must be " + MinValue.intValue;
+                    else if ((MaxValue.intValue < 0) || (MaxValue.intValue == Int32.MaxValue)) message = "Minimum number of Elements must be " + MinValue.intValue;
                     else if (MaxValue.intValue == MinValue.intValue) message = "Number of Elements must be " + MinValue.intValue;
 
                     return new ValidationResult(false, message);
