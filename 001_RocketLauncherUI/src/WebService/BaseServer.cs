@@ -94,8 +94,7 @@ namespace RocketLauncher.UI.WebService
             {
                 // Address-in-use and access-denied failures derive from CommunicationException and
                 // land here. isRunning stays false while host remains set.
-                Console.WriteLine("There was a communication problem. " + ce.Message);
-                Console.Read();
+                logger.Error("There was a communication problem. " + ce.Message, ce);
             }
 
         }
@@ -108,7 +107,10 @@ namespace RocketLauncher.UI.WebService
             // Once host is null, further calls do nothing.
             if (host != null)
             {
-                host.Close();
+                if (host.State == CommunicationState.Faulted)
+                    host.Abort();
+                else
+                    host.Close();
                 host = null;
                 isRunning = false;
             }
