@@ -104,7 +104,7 @@ namespace RocketLauncher.Utils.Util
             }
             // Longer marks are tested first. FFFE0000 also starts with FFFE, so testing UTF-16
             // first would mislabel UTF-32 LE.
-            if (header.ToUpper().Equals(UTF_32_BE) || header.ToUpper().Equals(UTF_32_LE)) {
+            if (header.ToUpper().Equals(UTF_32_BE) || (header.ToUpper().Equals(UTF_32_LE) && new FileInfo(filePath).Length >= 4)) {
                 return "UTF-32";
             }
 
@@ -344,7 +344,7 @@ namespace RocketLauncher.Utils.Util
 
             // Prefixes ".\", e.g. "Emu\a.exe" becomes ".\Emu\a.exe". This is skipped for paths
             // already starting with "." or "\\", and for paths that were not made relative.
-            if (forcedotatbeginning == 1 && !newpath.StartsWith(".") && !newpath.StartsWith(@"\\") && newpath.ToUpper().CompareTo(diffString.ToUpper()) != 0) {
+            if (forcedotatbeginning == 1 && newpath != null && !newpath.StartsWith(".") && !newpath.StartsWith(@"\\") && newpath.ToUpper().CompareTo(diffString.ToUpper()) != 0) {
                 newpath = @".\" + newpath;
             }
 
