@@ -24,7 +24,7 @@ namespace RocketLauncher.Tests.Utils
                 LogUtil.log("first", true);
                 LogUtil.log("second", false);
 
-                Assert.Matches(@"^\d\d:\d\d:\d\d:\d{3} \| RL \|   DEBUG   \| \+0     \| first\|\|\tsecond\|$", LogUtil.readLogData());
+                Assert.Matches(@"^\d\d:\d\d:\d\d:\d{3} \| RL \|   DEBUG   \| \+0     \| first\|\|\tsecond$", LogUtil.readLogData());
                 Assert.Equal("", LogUtil.readLogData());
             }
             finally

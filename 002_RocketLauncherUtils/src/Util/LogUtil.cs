@@ -201,7 +201,7 @@ namespace RocketLauncher.Utils.Util
                 }
                 if (str.Length > 0)
                 {
-                    str = str.Substring(0, str.Length - 1);
+                    str = str.Substring(0, str.Length - 2);
                 }
             }
             return str;
