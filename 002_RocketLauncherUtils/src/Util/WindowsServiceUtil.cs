@@ -12,7 +12,7 @@ namespace RocketLauncher.Utils.Util
         /// <returns>Windows Service status.</returns>
         private static string getServiceControllerStatus(string serviceName)
         {
-	        ServiceController serviceController = new ServiceController(serviceName);
+	        using (ServiceController serviceController = new ServiceController(serviceName))
 	        switch ( serviceController.Status )
 	        {
 	        case ServiceControllerStatus.Running:
