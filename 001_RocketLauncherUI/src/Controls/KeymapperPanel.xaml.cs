@@ -994,6 +994,10 @@ namespace RocketLauncher.UI.Controls
                         OpenFolder(kmd);
                     }
                 }
+                else if (grdVjoyProfiles == null || grdVjoyProfiles.SelectedItems == null || grdVjoyProfiles.SelectedItems.Count == 0)
+                {
+                    MessageBoxResult result = MessageBox.Show("No Profile selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
             else
             {
@@ -1717,7 +1721,7 @@ namespace RocketLauncher.UI.Controls
                                 string dummyFile = FileUtils.getTempDirectory() + "DUMMY.xpadderprofile";
                                 byte[] fileToWrite = RocketLauncher.Properties.Resources.Xpadder;
                                 FileStream dummyStream = new FileStream(dummyFile, FileMode.Create);
-                                dummyStream.Write(fileToWrite, 0, Convert.ToInt32(fileToWrite.Length - 1));
+                                dummyStream.Write(fileToWrite, 0, Convert.ToInt32(fileToWrite.Length));
                                 dummyStream.Flush();
                                 dummyStream.Close();
                                 for (int i = 0; i < selectedPort; i++)
@@ -2098,6 +2102,10 @@ namespace RocketLauncher.UI.Controls
                         OpenFolder(kmd);
                     }
                 }
+                else if (grdAhkProfiles == null || grdAhkProfiles.SelectedItems == null || grdAhkProfiles.SelectedItems.Count == 0)
+                {
+                    MessageBoxResult result = MessageBox.Show("No Profile selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
             else
             {
@@ -2118,6 +2126,10 @@ namespace RocketLauncher.UI.Controls
                         OpenFolder(kmd);
                     }
                 }
+                else if (grdJtKProfilesDetail == null || grdJtKProfilesDetail.SelectedItems == null || grdJtKProfilesDetail.SelectedItems.Count == 0)
+                {
+                    MessageBoxResult result = MessageBox.Show("No Profile selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
             else
             {
@@ -2137,6 +2149,10 @@ namespace RocketLauncher.UI.Controls
                         KeymapperData kmd = (KeymapperData)item;
                         OpenFolder(kmd);
                     }
+                }
+                else if (grdXpDProfilesDetail == null || grdXpDProfilesDetail.SelectedItems == null || grdXpDProfilesDetail.SelectedItems.Count == 0)
+                {
+                    MessageBoxResult result = MessageBox.Show("No Profile selected", "Confirmation", MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
             }
             else
