@@ -56,7 +56,7 @@ namespace RocketLauncher.UI.Forms
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1)
                 {
                     System.Windows.Controls.DataGridRow dgr = grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem) as System.Windows.Controls.DataGridRow;
-                    Emulator emu = (Emulator)dgr.Item;
+                    Emulator emu = (Emulator)(dgr != null ? dgr.Item : grid.SelectedItem);
                     selected_emulator = emu;
                     // Selection and cancelled are set before the launch, so they stay set even
                     // when the launch fails and the window stays open.

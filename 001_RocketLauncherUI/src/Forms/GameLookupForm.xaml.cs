@@ -73,7 +73,7 @@ namespace RocketLauncher.UI.Forms
                 {
                     DataGridRow r = (DataGridRow)grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem);
 
-                    GameXml row = (GameXml)r.Item;
+                    GameXml row = (GameXml)(r != null ? r.Item : grid.SelectedItem);
 
                     selected_gameXML = row;
                     selected_game = row.name;

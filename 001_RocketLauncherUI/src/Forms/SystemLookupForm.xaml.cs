@@ -42,7 +42,7 @@ namespace RocketLauncher.UI.Forms
                 {
                     System.Windows.Controls.DataGridRow r = (System.Windows.Controls.DataGridRow)grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem);
 
-                    GameSystem row = (GameSystem)r.Item;
+                    GameSystem row = (GameSystem)(r != null ? r.Item : grid.SelectedItem);
 
                     selected_system = row.name;
                     cancelled = false;
