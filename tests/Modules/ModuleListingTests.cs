@@ -14,7 +14,7 @@ namespace RocketLauncher.Tests.Modules
     // checked here through the loader and the lookups the editor uses.
     public class ModuleListingTests : TempDir
     {
-        private const string Body = "StartModule()\nBezelStart()\nRun(\"emu.exe\")\nMultiGame:\nReturn\nExitModule()\nCloseProcess:\nReturn\n";
+        private const string Body = "StartModule()\nMidiPort := 1\nBezelStart()\nRun(\"emu.exe\")\nMultiGame:\nReturn\nExitModule()\nCloseProcess:\nReturn\n";
 
         private const string Isd = "<INISCHEMA><INIFILES>"
             + "<INIFILE name=\"%ModuleName%\"><INITYPE>Module</INITYPE><SECTIONS><SECTION name=\"Settings\" required=\"true\"><SECTIONTYPE>Global</SECTIONTYPE>"
@@ -94,11 +94,14 @@ namespace RocketLauncher.Tests.Modules
 
             Assert.Equal(2, mu.checkModuleCRC(ModA, "", true));
             ModuleLister.getInstance().LoadModule(modA, true, false);
+            string newId = modA.id;
             Assert.Equal(1, mu.checkModuleCRC(ModA, "", true));
+            // The rewrite touches the header only: a body line that starts like a tag stays.
+            Assert.Contains("MidiPort := 1", File.ReadAllText(ModA));
 
             ModuleLister.getInstance().LoadModule(modA, false, false);
-            Assert.Equal(new[] { "", modA.realcrc, mu.calculateModuleCRC(Path.ChangeExtension(ModA, "isd"), false) },
-                new[] { modA.errors, modA.mcrc, modA.icrc });
+            Assert.Equal(new[] { "", modA.realcrc, mu.calculateModuleCRC(Path.ChangeExtension(ModA, "isd"), false), newId },
+                new[] { modA.errors, modA.mcrc, modA.icrc, modA.id });
             Assert.NotEqual("", modA.id);
 
             File.AppendAllText(ModA, "Sleep(1)\n");

@@ -37,6 +37,12 @@ namespace RocketLauncher.Tests.Utils
             Assert.Equal("[a]", File.ReadAllText(utf8, Encoding.ASCII));
             Assert.Equal(0, FileUtils.removeBOM(utf8));
             Assert.Equal(-1, FileUtils.removeBOM(Path.Combine(Dir, "none.ini")));
+
+            // An empty UTF-16 LE file holds only its two-byte mark.
+            string utf16 = Path.Combine(Dir, "utf16.ini");
+            File.WriteAllBytes(utf16, new byte[] { 0xFF, 0xFE });
+            Assert.Equal(1, FileUtils.removeBOM(utf16));
+            Assert.Empty(File.ReadAllBytes(utf16));
         }
 
         [Fact]
