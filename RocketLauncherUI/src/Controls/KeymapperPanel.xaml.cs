@@ -1721,7 +1721,7 @@ namespace RocketLauncher.UI.Controls
                                 string dummyFile = FileUtils.getTempDirectory() + "DUMMY.xpadderprofile";
                                 byte[] fileToWrite = RocketLauncher.Properties.Resources.Xpadder;
                                 FileStream dummyStream = new FileStream(dummyFile, FileMode.Create);
-                                dummyStream.Write(fileToWrite, 0, Convert.ToInt32(fileToWrite.Length));
+                                dummyStream.Write(fileToWrite, 0, fileToWrite.Length);
                                 dummyStream.Flush();
                                 dummyStream.Close();
                                 for (int i = 0; i < selectedPort; i++)

@@ -45,7 +45,7 @@ namespace RocketLauncher.UI.Controls
             // FileMode.Create truncates any file already at this path, so the file left by an
             // earlier instance is overwritten.
             FileStream f = new FileStream(file, FileMode.Create);
-            f.Write(b, 0, Convert.ToInt32(b.Length));
+            f.Write(b, 0, b.Length);
             f.Flush();
             f.Close();
 

@@ -217,7 +217,7 @@ namespace RocketLauncher.UI.Forms
             String fileName = RocketLauncher.UI.Util.FileUtils.getTempDirectory() + "\\" + "JoystickCapture.ahk";
             // FileMode.Create overwrites any copy left by an earlier run.
             System.IO.FileStream outFile = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
-            outFile.Write(buf, 0, Convert.ToInt32(buf.Length));
+            outFile.Write(buf, 0, buf.Length);
             outFile.Flush();
             outFile.Close();
 

@@ -1020,7 +1020,7 @@ namespace RocketLauncher.UI.Util
                     {
                         byte[] bytes = Properties.Resources.JoyToKey;
                         System.IO.FileStream stream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
-                        stream.Write(bytes, 0, Convert.ToInt32(bytes.Length));
+                        stream.Write(bytes, 0, bytes.Length);
                         stream.Flush();
                         stream.Close();
 
@@ -1046,7 +1046,7 @@ namespace RocketLauncher.UI.Util
                     {
                         byte[] bytes = Properties.Resources.Xpadder;
                         System.IO.FileStream stream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
-                        stream.Write(bytes, 0, Convert.ToInt32(bytes.Length));
+                        stream.Write(bytes, 0, bytes.Length);
                         stream.Flush();
                         stream.Close();
                     }
@@ -1065,7 +1065,7 @@ namespace RocketLauncher.UI.Util
                     {
                         byte[] bytes = Properties.Resources.Ultramap;
                         System.IO.FileStream stream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
-                        stream.Write(bytes, 0, Convert.ToInt32(bytes.Length));
+                        stream.Write(bytes, 0, bytes.Length);
                         stream.Flush();
                         stream.Close();
                     }
