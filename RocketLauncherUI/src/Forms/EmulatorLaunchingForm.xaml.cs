@@ -55,8 +55,7 @@ namespace RocketLauncher.UI.Forms
                 // Acts only when exactly one row is selected.
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1)
                 {
-                    System.Windows.Controls.DataGridRow dgr = grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem) as System.Windows.Controls.DataGridRow;
-                    Emulator emu = (Emulator)(dgr != null ? dgr.Item : grid.SelectedItem);
+                    Emulator emu = (Emulator)grid.SelectedItem;
                     selected_emulator = emu;
                     // Selection and cancelled are set before the launch, so they stay set even
                     // when the launch fails and the window stays open.

@@ -43,8 +43,7 @@ namespace RocketLauncher.UI.Forms
                 System.Windows.Controls.DataGrid grid = sender as System.Windows.Controls.DataGrid;
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1)
                 {
-                    System.Windows.Controls.DataGridRow dgr = grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem) as System.Windows.Controls.DataGridRow;
-                    Emulator emu = (Emulator)(dgr != null ? dgr.Item : grid.SelectedItem);
+                    Emulator emu = (Emulator)grid.SelectedItem;
                     selected_emulator = emu;
                     cancelled = false;
                     this.Close();

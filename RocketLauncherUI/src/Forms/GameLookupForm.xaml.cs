@@ -71,9 +71,7 @@ namespace RocketLauncher.UI.Forms
                 // Only acts when exactly one row is selected.
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1)
                 {
-                    DataGridRow r = (DataGridRow)grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem);
-
-                    GameXml row = (GameXml)(r != null ? r.Item : grid.SelectedItem);
+                    GameXml row = (GameXml)grid.SelectedItem;
 
                     selected_gameXML = row;
                     selected_game = row.name;

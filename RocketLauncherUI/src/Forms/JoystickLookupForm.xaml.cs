@@ -74,8 +74,7 @@ namespace RocketLauncher.UI.Forms
                 // flag are set before Close so the caller reads them after the window closes.
                 if (grd != null && grd.SelectedItems != null && grd.SelectedItems.Count == 1)
                 {
-                    DataGridRow row = grd.ItemContainerGenerator.ContainerFromItem(grd.SelectedItem) as DataGridRow;
-                    JoystickEntry ent = (JoystickEntry)(row != null ? row.Item : grd.SelectedItem);
+                    JoystickEntry ent = (JoystickEntry)grd.SelectedItem;
                     selected_joystick = ent;
                     cancelled = false;
                     this.Close();

@@ -93,9 +93,7 @@ namespace RocketLauncher.UI.Forms {
                 var grid = sender as DataGrid;
                 // Only acts when exactly one row is selected. The grid's SelectionMode is Single.
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1) {
-                    var dgr = grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem) as DataGridRow;
-
-                    var mod = (Module) (dgr != null ? dgr.Item : grid.SelectedItem);
+                    var mod = (Module) grid.SelectedItem;
                     // The caller gets the module's filename, not the displayed name.
                     selected_module = mod.filename;
                     cancelled = false;

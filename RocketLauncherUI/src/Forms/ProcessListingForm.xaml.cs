@@ -79,12 +79,10 @@ namespace RocketLauncher.UI.Forms
             if(sender != null)
             {
                 var item = sender as DataGrid;
-                // Acts only on exactly one selected row. The row container gives the ProcessData
-                // behind it.
+                // Acts only on exactly one selected row, whose item is the ProcessData.
                 if(item != null && item.SelectedItems != null && item.SelectedItems.Count == 1)
                 {
-                    DataGridRow dgr = (DataGridRow)(item.ItemContainerGenerator.ContainerFromItem(item.SelectedItem));
-                    ProcessData selectedProcess = (ProcessData)(dgr != null ? dgr.Item : item.SelectedItem);
+                    ProcessData selectedProcess = (ProcessData)item.SelectedItem;
                     this.selected_process = selectedProcess.name;
                     this.testing = false;
                     this.cancelled = false;

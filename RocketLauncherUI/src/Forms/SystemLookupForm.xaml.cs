@@ -40,9 +40,7 @@ namespace RocketLauncher.UI.Forms
                 // Only acts when exactly one row is selected.
                 if (grid != null && grid.SelectedItems != null && grid.SelectedItems.Count == 1)
                 {
-                    System.Windows.Controls.DataGridRow r = (System.Windows.Controls.DataGridRow)grid.ItemContainerGenerator.ContainerFromItem(grid.SelectedItem);
-
-                    GameSystem row = (GameSystem)(r != null ? r.Item : grid.SelectedItem);
+                    GameSystem row = (GameSystem)grid.SelectedItem;
 
                     selected_system = row.name;
                     cancelled = false;
