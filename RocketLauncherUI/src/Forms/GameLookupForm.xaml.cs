@@ -123,7 +123,6 @@ namespace RocketLauncher.UI.Forms
             // with every other binding to that collection. Clearing it here stops those views from
             // staying filtered after this window closes.
             txtFilter.Text = "";
-            ApplyFilters();
 
             ICollectionView dataView = CollectionViewSource.GetDefaultView(grdLookup.ItemsSource);
             if (dataView != null)

@@ -246,14 +246,10 @@ namespace RocketLauncher.UI.Updater
                     addNewMessageToListeners("Checking " + tmpFile);
                     string fileMD5Hash = getMD5Hash(tmpFile);
                     fileMD5Hash = getCRC32(fileMD5Hash);
+                    File.Delete(tmpFile);
                     if ((BaseWindow.RLUIini.lastupdatehash == null) || (!fileMD5Hash.Equals(BaseWindow.RLUIini.lastupdatehash)))
                     {
-                        File.Delete(tmpFile);
                         return true;
-                    }
-                    else
-                    {
-                        File.Delete(tmpFile);
                     }
                 }
                 else
