@@ -484,24 +484,17 @@ namespace RocketLauncher.UI.Controls
 
                     html.AppendLine("</table></body></html>");
 
-                    StreamWriter fs = null;
                     try
                     {
-                        fs = new StreamWriter(filename);
-                        fs.Write(html);
-                        fs.Close();
+                        using (StreamWriter fs = new StreamWriter(filename))
+                        {
+                            fs.Write(html);
+                        }
                     }
                     catch (Exception ex)
                     {
                         logger.Error("Error exporting log to HTML", ex);
                         MessageBox.Show("Couldn't export log file : " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                    }
-                    finally
-                    {
-                        if (fs != null)
-                        {
-                            fs.Dispose();
-                        }
                     }
                 }
             }
