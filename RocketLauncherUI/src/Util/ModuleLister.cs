@@ -614,13 +614,13 @@ namespace RocketLauncher.UI.Util
                         }
                         // Existing MCRC, iCRC and mId lines are replaced only when their value is
                         // stale. All other lines are copied unchanged and untrimmed.
-                        bool rewriteBody = false;
+                        bool startModuleSeen = false;
                         foreach (string line in lines)
                         {
                             string templine = line.Trim();
-                            bool bodyLine = rewriteBody;
+                            bool bodyLine = startModuleSeen;
                             if (templine.ToUpper().StartsWith(@"STARTMODULE()") || templine.ToUpper().StartsWith(@"STARTMODULE%ZZ%()"))
-                                rewriteBody = true;
+                                startModuleSeen = true;
 
                             if (bodyLine)
                             {
