@@ -77,7 +77,7 @@ namespace RocketLauncher.Tests.Frontends
         public void AutoPicksThe3DArcadePluginByItsExecutable()
         {
             Write("cfg/feemulators.cfg", "0|Nintendo|NES|x\n\n1|Arcade|MAME|x\nbad line\n");
-            Write("cfg/lists/MAME.atf", "0|Pac-Man|pacman.zip|1980|4|puckman|6|Namco|8|9|MAME\n"
+            Write("cfg/lists/MAME.atf", "0|Pac-Man|pacman.zip|1980|Namco|puckman|6|Maze|8|9|MAME\n"
                 + "0|Mario|smb.nes|1985|4|5|6|Nintendo|8|9|NES\n0|Galaga|galaga.zip|1981|4|5|6|Namco|8|9|mame\n");
             DatabasePlugin plugin = Activate("Auto", Write("fe3darcade.exe", ""));
 
@@ -89,7 +89,10 @@ namespace RocketLauncher.Tests.Frontends
             bool loaded;
             List<GameXml> games = plugin.loadGames("MAME", out loaded).ToList();
             Assert.Equal(new[] { "pacman", "galaga" }, games.Select(g => g.name));
-            Assert.Equal(new[] { "Pac-Man", "Namco", "puckman" }, new[] { games[0].description, games[0].manufacturer, games[0].cloneof });
+            // Without field settings: manufacturer field 4, genre field 7.
+            Assert.Equal(new[] { "Pac-Man", "Namco", "Maze", "puckman" }, new[] { games[0].description, games[0].manufacturer, games[0].genre, games[0].cloneof });
+            // The global system, or one the frontend doesn't list, has no games.
+            Assert.Empty(plugin.loadGames("Global", out loaded));
             // An unknown plugin name or executable finds no plugin, so the frontend can't be made active.
             Assert.Null(DatabasePluginManager.getPluginByName("NoSuchPlugin"));
             Assert.Null(DatabasePluginManager.getPlugin("NoSuchFrontend.exe"));

@@ -68,9 +68,9 @@ namespace RocketLauncher.UI.Database {
 
     public override ObservableCollection<GameXml> loadGames(String system, out bool loaded) {
       ObservableCollection<GameXml> games = new ObservableCollection<GameXml>(); 
-      // loadSystems must have run first, since the indexer throws for a name that is not in the
-      // map.
-      String old_system_name = new_to_old_system_names[system];
+      // A name that loadSystems did not map (a global system, say) has no raw name and no games.
+      String old_system_name;
+      new_to_old_system_names.TryGetValue(system, out old_system_name);
       loaded = true;
       if(!isGlobalSystem(system)) {
         String systemListsFile = getPluginFolder() + "\\3DArcade_SystemLists.ini";
@@ -90,7 +90,7 @@ namespace RocketLauncher.UI.Database {
               // selects field 0.
               int descriptionField = 1; int.TryParse(listsLoader.GetIniValue(formatTag, "DescriptionField", "1"), out descriptionField);
               int yearField = 3; int.TryParse(listsLoader.GetIniValue(formatTag, "YearField", "3"), out yearField);
-              int manufacturerField = 4; int.TryParse(listsLoader.GetIniValue(formatTag, "ManufacturerField", "7"), out manufacturerField);
+              int manufacturerField = 4; int.TryParse(listsLoader.GetIniValue(formatTag, "ManufacturerField", "4"), out manufacturerField);
               int cloneField = 5; int.TryParse(listsLoader.GetIniValue(formatTag, "CloneField", "5"), out cloneField);
               int genreField = 7; int.TryParse(listsLoader.GetIniValue(formatTag, "GenreField", "7"), out genreField);
               String systemDatabase = getSystemDBFullPath(formatTag);
