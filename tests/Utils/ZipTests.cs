@@ -54,6 +54,8 @@ namespace RocketLauncher.Tests.Utils
             Assert.Equal("", zh.getZipRootFolder(zip));
             Assert.Equal(1, zh.checkInvalidCharacters(zip));
             Assert.Equal("", zh.findFileInZip(zip, "a", "*"));
+            // The first of two matching entries is found.
+            Assert.Equal(@"Game\readme.txt", zh.findByExtension(zip, "txt"));
         }
 
         [Fact]

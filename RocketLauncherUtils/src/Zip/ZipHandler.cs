@@ -534,6 +534,7 @@ namespace RocketLauncher.Utils.Zip
 
             foreach (ArchiveFileInfo entry in zf.ArchiveFileData)
             {
+                if (resulPath.Length > 0) break;
                 string path = entry.FileName;
                 foreach (String extension in extensionList)
                 {
@@ -559,6 +560,7 @@ namespace RocketLauncher.Utils.Zip
             {
                 foreach (ZipEntry entry in zf)
                 {
+                    if (resulPath.Length > 0) break;
                     string path = entry.FileName;
                     foreach (String extension in extensionList)
                     {
