@@ -348,8 +348,8 @@ namespace RocketLauncher.UI.Ini
                     else if (iniName.Trim().ToUpper().CompareTo("%SYSTEMNAME%") == 0)
                     {
                         // %SYSTEMNAME% becomes the system name when SYSTEMS is empty or lists it
-                        // (ignoring case). Otherwise iniName keeps the placeholder text, and that
-                        // text forms the file name looked up below.
+                        // (ignoring case). Otherwise the ini is not one of this system's and is
+                        // skipped.
                         if (ini.SYSTEMS != null && ini.SYSTEMS.Count() > 0)
                         {
                             List<string> systems = new List<string>();
@@ -357,6 +357,8 @@ namespace RocketLauncher.UI.Ini
 
                             if (systems.Contains(systemName, StringComparer.InvariantCultureIgnoreCase))
                                 iniName = systemName;
+                            else
+                                continue;
                         }
                         else
                         {
@@ -455,13 +457,12 @@ namespace RocketLauncher.UI.Ini
                                 if (sectionNameToProcess.Trim().ToUpper().CompareTo("%ROMNAME%") != 0)
                                 {
                                     // Section names are compared trimmed and upper-cased. An
-                                    // optional section that is absent still goes through the key
-                                    // checks below.
+                                    // optional section that is absent is skipped with its keys.
                                     if (sectionRequired && !iniSectionsList.Contains(sectionNameToProcess.Trim().ToUpper()))
                                     {
                                         errors.Add("Ini File " + iniName + ".ini is missing a section named " + sectionNameToProcess);
                                     }
-                                    else
+                                    else if (iniSectionsList.Contains(sectionNameToProcess.Trim().ToUpper()))
                                     {
                                         INISCHEMAINIFILESECTIONKEY[] keys = section.KEYS;
                                         List<string> iniSectionKeysArray = iniFileObj.GetKeys(sectionNameToProcess);
@@ -484,11 +485,12 @@ namespace RocketLauncher.UI.Ini
                                             // character-count bounds for Binary, HexaDecimal and
                                             // the string-like types. An absent attribute becomes
                                             // int.MinValue or int.MaxValue, so that side has no
-                                            // limit. int.Parse throws on a non-integer or
-                                            // out-of-range attribute, and the exception leaves
+                                            // limit. Bounds beyond the int range are cut to it
+                                            // (Long keys read them again as Int64). A non-integer
+                                            // attribute throws, and the exception leaves
                                             // validateInis.
-                                            int keyMinLength = key.minLength != null ? int.Parse(key.minLength) : int.MinValue;
-                                            int keyMaxLength = key.maxLength != null ? int.Parse(key.maxLength) : int.MaxValue;
+                                            int keyMinLength = key.minLength != null ? (int)Math.Min(int.MaxValue, Math.Max(int.MinValue, Int64.Parse(key.minLength))) : int.MinValue;
+                                            int keyMaxLength = key.maxLength != null ? (int)Math.Min(int.MaxValue, Math.Max(int.MinValue, Int64.Parse(key.maxLength))) : int.MaxValue;
 
                                             string keyType = key.KEYTYPE.ToString();
                                             // Without PATHTYPE the kind is "Any", which matches
@@ -624,7 +626,7 @@ namespace RocketLauncher.UI.Ini
                                                             else if (valueLong < minLength || valueLong > maxLength)
                                                             {
                                                                 errors.Add("Ini File " + iniName + ".ini / section " + sectionNameToProcess + ", value for the key " + keyName
-                                                                        + " must be a long between " + keyMinLength + " and " + keyMaxLength);
+                                                                        + " must be a long between " + minLength + " and " + maxLength);
                                                             }
                                                         }
                                                         else if (keyType.CompareTo(INISCHEMAINIFILESECTIONKEYKEYTYPE.Decimal.ToString()) == 0)
