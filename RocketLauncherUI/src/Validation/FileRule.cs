@@ -210,17 +210,6 @@ namespace RocketLauncher.UI.Validation
                 //Test we have a string
                 if (path!=null && path.Length > 0)
                 {
-                //Test we don't have invalid characters 
-                //that break the validation
-                if (path.Contains("<") || path.Contains(">") ||
-                    path.Contains("\"") || path.Contains("/") ||
-                    path.Contains("|") || path.Contains("?") ||
-                    path.Contains("*"))
-                {
-                    // Forward slashes are refused here, so an accepted path uses backslashes only.
-                    return new ValidationResult(false, "Path contains invalid characters");
-                }
-
                 //////
                 // If we are support URI and they are either
                 // http:// or https:// or steam:// -
@@ -233,6 +222,18 @@ namespace RocketLauncher.UI.Validation
                     return new ValidationResult(true, null);
                 }
                 //////
+
+                //Test we don't have invalid characters 
+                //that break the validation
+                if (path.Contains("<") || path.Contains(">") ||
+                    path.Contains("\"") || path.Contains("/") ||
+                    path.Contains("|") || path.Contains("?") ||
+                    path.Contains("*"))
+                {
+                    // Forward slashes are refused here, so an accepted path (other than a
+                    // URI above) uses backslashes only.
+                    return new ValidationResult(false, "Path contains invalid characters");
+                }
 
                 //A folder path cannot end
                 //with a backslash
