@@ -70,14 +70,14 @@ namespace RocketLauncher.UI.Forms
         /// <summary>
         /// Builds one row per INI section. Sections naming a game absent from the database are
         /// still listed, with an empty description and invalid_name set. When the file does not
-        /// exist, iniF stays null and the list stays empty.
+        /// exist, the list stays empty and the first edit creates the file.
         /// </summary>
         private void ReadIni()
         {
+            iniF = new IniFile(iniPath);
             if (System.IO.File.Exists(iniPath))
             {
                 IniParser iniP = new IniParser(iniPath);
-                iniF = new IniFile(iniPath);
 
 
                 string[] sections = iniP.EnumSections();
@@ -137,8 +137,7 @@ namespace RocketLauncher.UI.Forms
 
         /// <summary>
         /// Writes the new list to the INI at once and returns true only when it differs from the
-        /// old one, ignoring case. A case-only change is discarded. When no file was loaded (iniF
-        /// null), nothing is saved and false is returned.
+        /// old one, ignoring case. A case-only change is discarded.
         /// </summary>
         private Boolean EditGame(Game game)
         {
