@@ -24,6 +24,12 @@ namespace RocketLauncher.UI.Controls
             set { SetValue(WaterMarkProperty, value); }
         }
 
+        // While the hint is shown, the saved Text binding is applied here instead, so a source
+        // value that arrives then still replaces the hint.
+        private static readonly DependencyProperty BoundTextProperty =
+            DependencyProperty.Register("BoundText", typeof(object), typeof(TextBoxWatermarked),
+            new PropertyMetadata(OnBoundTextChanged));
+
         private bool _isWatermarked;
         private Binding _textBinding;
 
@@ -55,16 +61,25 @@ namespace RocketLauncher.UI.Controls
             tb.ShowWatermark();
         }
 
+        private static void OnBoundTextChanged(DependencyObject sender, DependencyPropertyChangedEventArgs ea)
+        {
+            var tb = (TextBoxWatermarked)sender;
+            if (tb._isWatermarked && !string.IsNullOrEmpty(ea.NewValue as string))
+                tb.HideWatermark();
+        }
+
         private void ShowWatermark()
         {
             if (string.IsNullOrEmpty(this.Text) && !string.IsNullOrEmpty(this.Watermark))
             {
                 _isWatermarked = true;
-                // The binding is saved and then cleared so the hint is not pushed to the bound
-                // source. HideWatermark restores it.
+                // The binding is saved and then moved to BoundText so the hint is not pushed to
+                // the bound source. HideWatermark restores it.
                 _textBinding =
                     BindingOperations.GetBinding(this, TextBox.TextProperty);
                 BindingOperations.ClearBinding(this, TextBox.TextProperty);
+                if (_textBinding != null)
+                    this.SetBinding(BoundTextProperty, _textBinding);
                 // Set locally so HideWatermark can ClearValue back to the styled or inherited
                 // value.
                 this.Foreground = new SolidColorBrush(Colors.Gray);
@@ -84,6 +99,7 @@ namespace RocketLauncher.UI.Controls
                 // source.
                 if (this.Text == this.Watermark)
                     this.Text = "";
+                BindingOperations.ClearBinding(this, BoundTextProperty);
                 if(_textBinding!=null)
                     this.SetBinding(TextBox.TextProperty, _textBinding);
             }
