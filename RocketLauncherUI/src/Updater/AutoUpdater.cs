@@ -36,8 +36,8 @@ namespace RocketLauncher.UI.Updater
         private static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private const string basegitPath = "update-server.example";
-        private const string gitPath = "http://update-server.example/Git/";
-        private const string gitTaggedPath = "http://update-server.example/Tags/";
+        private const string gitPath = "https://update-server.example/Git/";
+        private const string gitTaggedPath = "https://update-server.example/Tags/";
 
         private string RLfolder;
         private string RLUIfolder;
