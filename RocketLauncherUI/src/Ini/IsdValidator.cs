@@ -458,11 +458,12 @@ namespace RocketLauncher.UI.Ini
                                 {
                                     // Section names are compared trimmed and upper-cased. An
                                     // optional section that is absent is skipped with its keys.
-                                    if (sectionRequired && !iniSectionsList.Contains(sectionNameToProcess.Trim().ToUpper()))
+                                    bool sectionFound = iniSectionsList.Contains(sectionNameToProcess.Trim().ToUpper());
+                                    if (sectionRequired && !sectionFound)
                                     {
                                         errors.Add("Ini File " + iniName + ".ini is missing a section named " + sectionNameToProcess);
                                     }
-                                    else if (iniSectionsList.Contains(sectionNameToProcess.Trim().ToUpper()))
+                                    else if (sectionFound)
                                     {
                                         INISCHEMAINIFILESECTIONKEY[] keys = section.KEYS;
                                         List<string> iniSectionKeysArray = iniFileObj.GetKeys(sectionNameToProcess);
